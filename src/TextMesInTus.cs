@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Sets the MeshRenderer's sorting layer and order so that text meshes sort along with sprites. The
+/// object must have a MeshRenderer.
+/// </summary>
+public class TextMesInTus : MonoBehaviour
+{
+	public int SortingOrder;
+	public string SortingLayerName = "Default";
+
+	void Start ()
+	{
+		((MeshRenderer)gameObject.GetComponent ("MeshRenderer")).sortingLayerName = SortingLayerName;
+		((MeshRenderer)gameObject.GetComponent ("MeshRenderer")).sortingOrder = SortingOrder;
+	}
+}
