@@ -262,11 +262,11 @@ public class CreepController : MonoBehaviour, IMonsterStun
     {
         if (!isAttacked)
         {
-            // At zero health, during Immortal touch the minion dies at once; otherwise it is
+            // At zero health, while the stick is held the minion dies at once; otherwise it is
             // stunned a single time, using isStunBlock, and then keeps going.
             if (currentM.HealthPoint <= 0)
             {
-                if (PlayerController.instance.currentTouch == TouchScreen.Immortal)
+                if (PlayerController.instance.currentTouch == TypeJoystick.Touch)
                 {
                     OnDead();
                 }    
@@ -298,7 +298,7 @@ public class CreepController : MonoBehaviour, IMonsterStun
         {
             if (currentM.HealthPoint <= 0)
             {
-                if (PlayerController.instance.currentTouch == TouchScreen.Immortal)
+                if (PlayerController.instance.currentTouch == TypeJoystick.Touch)
                 {
                     OnDead();
                 }

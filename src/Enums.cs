@@ -2,6 +2,99 @@
 /// Values are explicit because Unity stores enum fields as their integer value; renumbering or
 /// reordering remaps values already set in scenes and prefabs.
 /// </summary>
+public enum BasicPlaceMonster
+{
+    Fly = 0,
+    OnGround = 1,
+    AllPlace = 2,
+}
+
+public enum BossAction
+{
+    ShowTaget = 0,
+    DameToBoss = 1,
+    PlayerDie = 2,
+}
+
+public enum ChoosedLanguage
+{
+    English = 0,
+    Russian = 1,
+}
+
+public enum DirectionMonter
+{
+    TopLeft = 0,
+    TopCenter = 1,
+    TopRight = 2,
+    Left = 3,
+    Right = 4,
+    BotLeft = 5,
+    BotRight = 6,
+}
+
+public enum EventIDPlayer
+{
+    OnPlayerIdle = 0,
+    OnPlayerShootUp = 1,
+    OnPlayerShootDown = 2,
+    OnPlayerHit = 3,
+    OnPlayerUseUlty = 4,
+    OnPlayerDead = 5,
+    OnPlayerAppear = 6,
+    OnAddEnergyforPlayer = 7,
+    OnrecoverHP = 8,
+    OnPlayerAiming01 = 9,
+    OnPlayerAiming02 = 10,
+}
+
+public enum IndexSpin
+{
+    isNone = 0,
+    isBegin = 1,
+    isRoam = 2,
+    isEnd = 3,
+    isComplete = 4,
+}
+
+public enum IndextBoss2
+{
+    none = 0,
+    attack = 1,
+    creep = 2,
+    laser = 3,
+}
+
+public enum IndextBoss3
+{
+    none = 0,
+    laser = 1,
+    creep = 2,
+}
+
+public enum LevelTutorial
+{
+    None = 0,
+    ClickCampain = 1,
+    clickBack = 2,
+    Joystic = 3,
+    TimeUseJoystic = 4,
+    AppearOne = 5,
+    MonsterDie = 6,
+    AppearMonsters = 7,
+    AppearApter = 8,
+    AppearApterThen = 9,
+    MonstersExplance = 10,
+    UseUltymate = 11,
+    PressedUlty = 12,
+    Durring = 13,
+    PlaySomeSecond = 14,
+    BossAppear = 15,
+    BossTalking = 16,
+    PlayerDie = 17,
+    End = 18,
+}
+
 public enum LocationCreateBoss
 {
     Left = 0,

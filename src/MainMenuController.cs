@@ -4,9 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
-using PellaTo.Utils;
 using SimpleJSON;
-using Facebook.Unity;
 using System;
 using System.Text.RegularExpressions;
 
@@ -1421,7 +1419,7 @@ public class MainMenuController : MonoBehaviour
             {
                 if (GameManager.gameInfo.ListChapHad[i].Level < GameManager.MaxLevelPlayer)
                 {
-                    string dataPlayer = SaveGetJsonDataFromLocalStorege.LoadPlayerJson("Player" + _currCharacter.ID);
+                    List<RootPlayer> dataPlayer = SaveGetJsonDataFromLocalStorege.LoadPlayerJson("Player" + _currCharacter.ID);
                     DataCharacter dataPlayerTemp = SaveGetJsonDataFromLocalStorege.ConverToDataCharacter(dataPlayer);
                     // The highest level is read from the last element of the stored level array,
                     // so that array must be non-empty and ascending.

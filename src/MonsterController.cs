@@ -4,14 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 /// <summary>
-/// Tracks which of the two alternating patrol points a shooting monster is heading to.
-/// </summary>
-enum PlaceMonsster
-{
-    First,
-    Second
-}
-/// <summary>
 /// Drives one enemy through its intro, approach, attack, stun, teleport, explode and death states
 /// for all monster types, using Spine events to move between states.
 /// </summary>
@@ -2212,9 +2204,9 @@ public class MonterController : MonoBehaviour, IMonsterStun
         for (int i = 0; i < GameManager.DataDaiLyTask.ListTaskActive.Count; i++)
         {
 
-            // Each time a monster dies, every active CollectGold task goes up by one. This happens
-            // even for monsters that dropped no gold, and the tasks are saved straight away.
-            if (GameManager.DataDaiLyTask.ListTaskActive[i].TypeTask == TaskType.CollectGold)
+            // Each time a monster dies, every active KillMonster task goes up by one, and the tasks
+            // are saved straight away.
+            if (GameManager.DataDaiLyTask.ListTaskActive[i].TypeTask == TypeTask.KillMonster)
             {
                 GameManager.DataDaiLyTask.ListTaskActive[i].CurrentValue += 1;
             }

@@ -510,7 +510,7 @@ public class SpinController : MonoBehaviour
                 ListTranItem[i].transform.GetChild(0).GetChild(1).gameObject.SetActive(false);
             }
 
-            while (currentSpin == IndexSpin.isNone)
+            while (currentSpin == IndexSpin.isBegin)
             {
                 currentSpin = IndexSpin.isRoam;
             }

@@ -1,0 +1,65 @@
+// Stands in for UnityEngine.EventSystems: event data, handler interfaces and EventTrigger (the host calls its On* methods).
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine.EventSystems
+{
+    public class BaseEventData { }
+
+    public class PointerEventData : BaseEventData
+    {
+        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
+        public InputButton button = InputButton.Left;
+    }
+
+    public interface IEventSystemHandler { }
+    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
+    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
+    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+
+    public enum EventTriggerType
+    {
+        PointerEnter = 0, PointerExit = 1, PointerDown = 2, PointerUp = 3, PointerClick = 4, Drag = 5, Drop = 6,
+        Scroll = 7, UpdateSelected = 8, Select = 9, Deselect = 10, Move = 11, InitializePotentialDrag = 12,
+        BeginDrag = 13, EndDrag = 14, Submit = 15, Cancel = 16,
+    }
+
+    public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler,
+        IBeginDragHandler, IDragHandler, IEndDragHandler
+    {
+        [System.Serializable]
+        public class TriggerEvent : UnityEvent<BaseEventData> { }
+
+        [System.Serializable]
+        public class Entry
+        {
+            public EventTriggerType eventID = EventTriggerType.PointerClick;
+            public TriggerEvent callback = new TriggerEvent();
+        }
+
+        // A copy (Instantiate) keeps the entries and their ids; runtime listeners are not copied, as in Unity.
+        List<Entry> m_Delegates;
+        public List<Entry> triggers
+        {
+            get { return m_Delegates ?? (m_Delegates = new List<Entry>()); }
+            set { m_Delegates = value; }
+        }
+
+        // Runs the callbacks of every entry with this id, in list order (Unity's EventTrigger.Execute).
+        void Execute(EventTriggerType id, BaseEventData eventData)
+        {
+            foreach (var entry in triggers.ToArray())
+                if (entry.eventID == id && entry.callback != null) entry.callback.Invoke(eventData);
+        }
+
+        public virtual void OnPointerDown(PointerEventData eventData) { Execute(EventTriggerType.PointerDown, eventData); }
+        public virtual void OnPointerUp(PointerEventData eventData) { Execute(EventTriggerType.PointerUp, eventData); }
+        public virtual void OnPointerClick(PointerEventData eventData) { Execute(EventTriggerType.PointerClick, eventData); }
+        public virtual void OnBeginDrag(PointerEventData eventData) { Execute(EventTriggerType.BeginDrag, eventData); }
+        public virtual void OnDrag(PointerEventData eventData) { Execute(EventTriggerType.Drag, eventData); }
+        public virtual void OnEndDrag(PointerEventData eventData) { Execute(EventTriggerType.EndDrag, eventData); }
+    }
+}
