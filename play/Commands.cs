@@ -15,14 +15,37 @@ using UnityEngine.UI;
 
 public static class Player
 {
-    // Sets the game up from nothing: every object gone, the three scenes registered, "[1]Loading" built.
+    // Sets the game up as a fresh launch: every object gone, the game's static fields back to their
+    // initial values, the three scenes registered, "[1]Loading" built. The save (PlayerPrefs file) stays.
     public static void Start()
     {
         EngineHost.Reset();
+        ResetGameStatics();
         EngineHost.RegisterScene("[1]Loading", LoadingScene.Build);
         EngineHost.RegisterScene("[2]MainMenu", MainMenuScene.Build);
         EngineHost.RegisterScene("[3]GamePlay", GamePlayScene.Build);
         SceneManager.LoadScene("[1]Loading");
+    }
+
+    // A new process starts the game's statics (GameManager.gameInfo, SoundController._isMusic ...) from
+    // their initial values; a later Start in the same process (tests) puts back the values the first
+    // Start found, before any game code ran.
+    static List<KeyValuePair<FieldInfo, object>> s_InitialStatics;
+
+    static void ResetGameStatics()
+    {
+        if (s_InitialStatics == null)
+        {
+            s_InitialStatics = new List<KeyValuePair<FieldInfo, object>>();
+            foreach (Type type in typeof(GameManager).Assembly.GetTypes())
+            {
+                if (type.ContainsGenericParameters) continue;
+                foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral && !f.IsInitOnly) s_InitialStatics.Add(new KeyValuePair<FieldInfo, object>(f, f.GetValue(null)));
+            }
+            return;
+        }
+        foreach (var pair in s_InitialStatics) pair.Key.SetValue(null, pair.Value);
     }
 
     // Runs one line and returns what it prints (empty for lines that print nothing).

@@ -111,6 +111,11 @@ public static class GamePlayScene
 
         ui.PanelBossWarning = Prefabs.Child(hud.transform, "PanelBossWarning", 0, 0, false);
         Prefabs.Label(ui.PanelBossWarning.transform, "WarningText", "WARNING! BOSS APPROACHING");
+        // The warning's clip hides the panel when it ends (the bosses wait TimeDelayAppear = 3 s).
+        var warningClip = ui.PanelBossWarning.AddComponent<ClipEndEvent>();
+        warningClip.Length = 3f;
+        warningClip.Receiver = uiGo;
+        warningClip.Function = "HideBossWarning";
 
         var combo = Prefabs.Child(hud.transform, "Combo");
         combo.AddComponent<Text>();

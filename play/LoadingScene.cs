@@ -6,8 +6,8 @@ using UnityEngine.UI;
 
 public static class LoadingScene
 {
-    // Maps in the campaign (three planets of ten), heroes (Player1..5), a boss every ten maps.
-    public const int CountMap = 30, CountChar = 5, BossAppearinLevel = 10;
+    // Maps in the campaign (three planets of ten and map 31, so boss 3's map 30 can be won), heroes (Player1..5), a boss every ten maps.
+    public const int CountMap = 31, CountChar = 5, BossAppearinLevel = 10;
 
     public static void Build()
     {

@@ -155,7 +155,7 @@ public static class MainMenuScene
             model.AddComponent<InfoCharacter>().ID = id;
             var ui = model.AddComponent<PlayerUIController>();
             ui.EFLevelMax = Txt("EFLevelMax", model.transform, "max level", false).gameObject;
-            ui.EFLevelUp = Txt("EFLevelUp", model.transform, "level up", false).gameObject;
+            ui.EFLevelUp = Obj("EFLevelUp", model.transform, false);
             Txt("ShownHero", model.transform, HeroName(id));
             menu.ListChapOnMenu.Add(model);
         }
@@ -166,11 +166,11 @@ public static class MainMenuScene
         var shopBody = Anim(Obj("Shop", shop.transform));
         menu.ListShop = shopBody;
         var tabGold = Btn("TabGold", shopBody.transform, menu._btnGoldShop);
-        menu.imgGoldOn = Obj("ImgGoldOn", tabGold.transform);
+        menu.imgGoldOn = Txt("ImgGoldOn", tabGold.transform, "selected").gameObject;
         menu.imgGoldOff = Obj("ImgGoldOff", tabGold.transform, false);
         Word("TabGoldLabel", tabGold.transform, "GOLD");
         var tabItem = Btn("TabItem", shopBody.transform, menu._btnShopItem);
-        menu.imgItemOn = Obj("ImgItemOn", tabItem.transform, false);
+        menu.imgItemOn = Txt("ImgItemOn", tabItem.transform, "selected", false).gameObject;
         menu.imgItemOff = Obj("ImgItemOff", tabItem.transform);
         Word("TabItemLabel", tabItem.transform, "Items");
         menu.PanelGoldShop = Obj("PanelGoldShop", shopBody.transform);
@@ -216,10 +216,11 @@ public static class MainMenuScene
         mapScroll.content = Rect(pages, 1000f, 600f);
         var scrollListMap = mapContent.AddComponent<ScrollListMap>();
         scrollListMap.scrollRect = mapScroll;
-        scrollListMap.next = Btn("BtnNextPage", mapContent.transform, () => scrollListMap.nextContent(1));
-        Obj("NextArrow", scrollListMap.next.transform);
-        scrollListMap.back = Btn("BtnPrevPage", mapContent.transform, () => scrollListMap.nextContent(-1));
-        Obj("PrevArrow", scrollListMap.back.transform);
+        // The page arrows: ScrollListMap.Start wires them (nextContent(1) / (-1)); child 0 is the arrow.
+        scrollListMap.next = Obj("BtnNextPage", mapContent.transform).AddComponent<Button>();
+        Txt("NextArrow", scrollListMap.next.transform, ">");
+        scrollListMap.back = Obj("BtnPrevPage", mapContent.transform).AddComponent<Button>();
+        Txt("PrevArrow", scrollListMap.back.transform, "<");
         menu.txtStatCollert = Txt("PlanetTitle", mapContent.transform);
         var starBtn = Anim(Btn("BtnStarCollect", mapContent.transform, menu._btnColectStar).gameObject);
         starBtn.AddComponent<CanvasGroup>();
@@ -291,8 +292,6 @@ public static class MainMenuScene
         var play = Btn("BtnPlay", selectBody.transform, menu._btnPlay).gameObject;
         Word("PlayLabel", play.transform, "Play");
         play.AddComponent<ButtonLurchController>();
-        menu.btnClickGotoPlay = play;
-        menu.btnClickBuyItem = buyItem.ListItem[0];
         menu.LoadingToPlay = Word("LoadingToPlay", c, "Loading", false).gameObject;
 
         // ---------- daily login bonus: seven days ----------
@@ -358,7 +357,6 @@ public static class MainMenuScene
         spin.StartDrop = Obj("StartDrop", spinPanel.transform).transform;
         Word("SpinTitle", spinPanel.transform, "Spin");
         spin.txtGold = Txt("SpinGold", spinPanel.transform);
-        spin.txtGoldSpin = Txt("SpinGoldPrice", spinPanel.transform);
         spin.txtHealth = Txt("SpinHealth", spinPanel.transform);
         spin.txtMana = Txt("SpinEnergy", spinPanel.transform);
         spin.txtShield = Txt("SpinShield", spinPanel.transform);
@@ -384,7 +382,6 @@ public static class MainMenuScene
         Word("BackSpinLabel", spin.btnBack.transform, "Back");
         spin.FuzzySpin = Obj("FuzzySpin", spinPanel.transform, false);
         spin.ChessEF = Obj("ChestEffect", spinPanel.transform, false);
-        spin.EFSelect = Obj("EFSelect", spinPanel.transform, false);
         spin.ListTranItem = new List<Transform>();
         for (int i = 1; i <= SpinSlots; i++) spin.ListTranItem.Add(Obj("SpinSlot" + i, spinPanel.transform).transform);
         spin.ItemGoldSmall = SpinItemPrefab("ItemGoldSmall", "Gold");
@@ -468,15 +465,14 @@ public static class MainMenuScene
         return row;
     }
 
-    // A wheel prize (SpinController.InstanceSpin): child 0 frame (0 lit, 1 won), 1 icon, 2 back, 3 amount.
+    // A wheel prize, instantiated as the slot's child 0 (SpinController.InstanceSpin, SelectItem):
+    // 0 the roaming light, 1 the won glow, 2 icon, 3 amount.
     static GameObject SpinItemPrefab(string name, string kind)
     {
         var item = EngineHost.Prefab(name);
-        var frame = Obj(kind + "Frame", item.transform);
-        Obj(kind + "Lit", frame.transform, false);
-        Txt(kind + "Won", frame.transform, "won", false);
+        Obj(kind + "Lit", item.transform, false);
+        Txt(kind + "Won", item.transform, "won", false);
         Obj(kind + "Icon", item.transform);
-        Obj(kind + "Back", item.transform);
         Txt(kind + "Amount", item.transform);
         return item;
     }

@@ -170,7 +170,7 @@ public static class Prefabs
     public static GameObject Bullet()
     {
         var root = EngineHost.Prefab("BuletShotingMonster");
-        root.AddComponent<Rigidbody2D>();
+        root.AddComponent<Rigidbody2D>().gravityScale = 0f; // steered by its velocity alone
         var box = Box(root, 0.3f, 0.3f);
         box.isTrigger = true;
         var b = root.AddComponent<BuletController>();
@@ -216,7 +216,7 @@ public static class Prefabs
     {
         var root = EngineHost.Prefab(name);
         root.layer = LayerEnemy;
-        root.AddComponent<Rigidbody2D>();
+        root.AddComponent<Rigidbody2D>().gravityScale = 0f; // flies: steered by its velocity alone
         var cc = root.AddComponent<CreepController>();
         cc.currentM = new Monster
         {
@@ -241,21 +241,29 @@ public static class Prefabs
     }
 }
 
-// Stands in for an animation clip's event on a tutorial object: the clip (Animator, unscaled time)
-// calls EventEndTagetBoss.EndEven when it ends, while the game is frozen at timeScale 0.
+// Stands in for an animation clip with an event at its end, where the scene's Animator would call a
+// script function (Unity's AnimationEvent): when the object is switched on the clip starts, and after
+// Length seconds (game time, or real time for a clip that plays while the game is frozen) the
+// function is sent to Receiver.
 public class ClipEndEvent : MonoBehaviour
 {
     public float Length = 1f;
+    public bool UnscaledTime;
+    public GameObject Receiver;
+    public string Function;
     float started;
+    bool done;
 
-    void OnEnable() { started = Time.realtimeSinceStartup; }
+    float Now { get { return UnscaledTime ? Time.realtimeSinceStartup : Time.time; } }
+
+    void OnEnable() { started = Now; done = false; }
 
     void Update()
     {
-        if (Time.realtimeSinceStartup - started >= Length)
+        if (!done && Now - started >= Length)
         {
-            enabled = false;
-            GetComponent<EventEndTagetBoss>().EndEven();
+            done = true;
+            Receiver.SendMessage(Function);
         }
     }
 }
@@ -340,16 +348,20 @@ public static class BossPrefabs
         var text = Prefabs.Child(root.transform, "TutTextShootHead", 0, 0, false);
         text.AddComponent<Text>().text = "Shoot its head to stop the laser!";
         text.AddComponent<EventEndTagetBoss>();
-        text.AddComponent<ClipEndEvent>().Length = 1f;
+        var clip = text.AddComponent<ClipEndEvent>();
+        clip.Length = 1f;
+        clip.UnscaledTime = true;
+        clip.Receiver = text;
+        clip.Function = "EndEven";
         b.TextTagetBoss = text;
 
         var laser = BossLaser("Boss1Laser");
         b.LaserBoss = laser;
         // Health bands 100-60, 60-30, 30-0: a laser with a tougher head and more damage each band,
         // or a creep wave.
-        b.LaserBossLv1 = new List<GameObject> { Laser1(root, "LaserLv1", laser, 25f, 150f) };
-        b.LaserBossLv2 = new List<GameObject> { Laser1(root, "LaserLv2", laser, 35f, 200f) };
-        b.LaserBossLv3 = new List<GameObject> { Laser1(root, "LaserLv3", laser, 45f, 250f) };
+        b.LaserBossLv1 = new List<GameObject> { Laser1(root, "LaserLv1", laser, 80f, 150f) };
+        b.LaserBossLv2 = new List<GameObject> { Laser1(root, "LaserLv2", laser, 110f, 200f) };
+        b.LaserBossLv3 = new List<GameObject> { Laser1(root, "LaserLv3", laser, 140f, 250f) };
         b.CreateCreepLv1 = new List<GameObject> { Creeps1(root, "CreepLv1", creep, 4, 2) };
         b.CreateCreepLv2 = new List<GameObject> { Creeps1(root, "CreepLv2", creep, 6, 2) };
         b.CreateCreepLv3 = new List<GameObject> { Creeps1(root, "CreepLv3", creep, 6, 3) };
@@ -420,7 +432,7 @@ public static class BossPrefabs
         var laser = EngineHost.Prefab("Boss2Laser");
         Prefabs.Child(laser.transform, "Beam");
         b.LaserBoss = laser;
-        float[] dame = { 25f, 35f, 45f };
+        float[] dame = { 80f, 110f, 140f };
         var lasers = new List<GameObject>[3];
         var creeps = new List<GameObject>[3];
         var attacks = new List<GameObject>[3];
@@ -503,7 +515,7 @@ public static class BossPrefabs
         // Parts firing together per health band: body + 1 turret, + 2, + all 3.
         b.CountLaserLevel1 = 2; b.CountLaserLevel2 = 3; b.CountLaserLevel3 = 4;
         b.TimeNextRunTeleLv1 = 10f; b.TimeNextRunTeleLv2 = 8f; b.TimeNextRunTeleLv3 = 6f;
-        float[] dame = { 40f, 50f, 60f };
+        float[] dame = { 80f, 110f, 140f };
         float[] head = { 150f, 200f, 250f };
         var lasers = new List<GameObject>[3];
         var v1 = new List<GameObject>[3];

@@ -243,43 +243,8 @@ public class MainMenuController : MonoBehaviour
             && !isDailyTask
             && !isListMap
             && !isSelectItem
-            && !isEndLess)
-            {
-                Application.Quit();
-            }
-            else
-            {
-                _btnBack();
-            }
-        }
-        if (Input.GetKey("escape"))
-        {
-            if (!isCharacter
-            && !isSetting
-            && !isShop
-            && !isDailyBonus
-            && !isDailyTask
-            && !isListMap
-            && !isSelectItem
-            && !isEndLess)
-            {
-                Application.Quit();
-            }
-            else
-            {
-                _btnBack();
-            }
-        }
-        if (Input.GetKeyDown(KeyCode.Escape))
-        {
-            if (!isCharacter
-            && !isSetting
-            && !isShop
-            && !isDailyBonus
-            && !isDailyTask
-            && !isListMap
-            && !isSelectItem
-            && !isEndLess)
+            && !isEndLess
+            && !isSpin)
             {
                 Application.Quit();
             }
@@ -1431,6 +1396,7 @@ public class MainMenuController : MonoBehaviour
                             SoundController.instance.PlayRandomSfx(SoundController.instance.soundUpgradeHero);
                             GameManager.gameInfo.Gold = GameManager.gameInfo.Gold - _currCharacter.PriceGoldUpgradeOnLevel;
                             GameManager.gameInfo.ListChapHad[i].Level = GameManager.gameInfo.ListChapHad[i].Level + 1;
+                            _currCharacter = SaveGetJsonDataFromLocalStorege.ReturnCharacterLevel(dataPlayerTemp, GameManager.gameInfo.ListChapHad[i].Level);
                             GameManager.SaveData();
                             // Requests the rate panel on the next return to the main menu.
                             StStorageLocal.SetIntPlayerPrefs("Rate", 1);

@@ -23,6 +23,23 @@ public abstract class GameTest : IDisposable
         Player.Start();
     }
 
+    /// <summary>Starts again as a new run of the program does: the save file is kept and the save
+    /// state that GameManager holds in static fields (written back before it is read) is dropped.</summary>
+    protected void Restart()
+    {
+        GameManager.gameInfo = null;
+        GameManager.DataDaiLyTask = null;
+        Start();
+    }
+
+    /// <summary>Makes a save whose tutorial stands at that step, then starts on it.</summary>
+    protected void StartOnSave(LevelTutorial step, bool complete)
+    {
+        Start();
+        StStorageLocal.SetCompleteTutorial(new Tutorial { currentLevelTutorial = step, isCompleteLevel = complete });
+        Restart();
+    }
+
     /// <summary>Runs the lines as a player types them and returns all that they print.</summary>
     protected static string Play(params string[] lines)
     {

@@ -111,8 +111,8 @@ namespace UnityEngine
         /// drops the PlayerPrefs cache, clears Errors. Scene registrations stay.</summary>
         public static void Reset()
         {
-            foreach (var g in s_Objects.ToArray()) if (!g.m_Destroyed && g.transform.m_Parent == null) DestroyNow(g);
-            foreach (var g in s_Objects) g.m_Destroyed = true;
+            foreach (var g in s_Objects.ToArray()) if (!g.m_Destroyed && g.m_Transform.m_Parent == null) DestroyNow(g);
+            foreach (var g in s_Objects) { foreach (var c in g.m_Components) c.m_Destroyed = true; g.m_Destroyed = true; }
             s_Objects.Clear(); s_Scripts.Clear(); s_Coroutines.Clear(); s_Invokes.Clear(); s_PendingDestroy.Clear(); s_AsyncOps.Clear();
             s_PendingScene = null; s_Building = 0; s_Loading = false; s_InFrame = false; s_InEndOfFrame = false;
             s_FrameIndex = 0;

@@ -66,6 +66,8 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Null serialized references get placeholders; [Serializable] class values already there (also as list
+        /// or array elements) are filled the same way, as Unity's deserializer leaves no null inside them.</summary>
         static void Fill(object target, Type type, Component owner, int depth)
         {
             foreach (var f in Serialization.Fields(type, false))
@@ -73,9 +75,27 @@ namespace UnityEngine
                 var ft = f.FieldType;
                 if (ft.IsValueType) continue;
                 var cur = f.GetValue(target);
-                if (cur != null) continue;                      // a destroyed Object stays as it is (missing reference)
-                object v = Make(ft, f.Name, owner, depth);
-                if (v != null) f.SetValue(target, v);
+                if (cur == null)
+                {
+                    // No inspector could have set a hidden reference: it stays null, as in a scene.
+                    if (typeof(Object).IsAssignableFrom(ft) && f.GetCustomAttribute<HideInInspector>() != null) continue;
+                    object v = Make(ft, f.Name, owner, depth);
+                    if (v != null) f.SetValue(target, v);
+                    continue;
+                }
+                if (depth >= 7 || cur is Object || cur is string) continue;
+                if (cur is IList list)
+                {
+                    var et = ft.IsArray ? ft.GetElementType() : ft.IsGenericType ? ft.GetGenericArguments()[0] : null;
+                    if (et == null || !Serialization.IsSerializableClass(et)) continue;
+                    for (int i = 0; i < list.Count; i++)
+                    {
+                        if (list[i] == null) list[i] = Make(et, f.Name, owner, depth);
+                        else Fill(list[i], list[i].GetType(), owner, depth + 1);
+                    }
+                    continue;
+                }
+                if (Serialization.IsSerializableClass(cur.GetType())) Fill(cur, cur.GetType(), owner, depth + 1);
             }
         }
 
