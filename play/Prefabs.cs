@@ -25,11 +25,10 @@ public static class Prefabs
         return go;
     }
 
-    public static BoxCollider2D Box(GameObject go, float w, float h, float ox = 0f, float oy = 0f)
+    public static BoxCollider2D Box(GameObject go, float w, float h)
     {
         var box = go.AddComponent<BoxCollider2D>();
         box.size = new Vector2(w, h);
-        box.offset = new Vector2(ox, oy);
         return box;
     }
 
@@ -61,7 +60,7 @@ public static class Prefabs
         bar.AddComponent<MeshRenderer>();
         var pulse = Child(bar.transform, "HitPulse", 0, 0, false);
         var mh = pulse.AddComponent<MonterHealthTaget>();
-        mh.MinScale = 1f; mh.MaxScale = 1.2f; mh.timeDown = 0.1f; mh.timeComplete = 0.1f; mh.Speed = 0f;
+        mh.MinScale = 1f; mh.MaxScale = 1.2f; mh.timeDown = 0.1f; mh.timeComplete = 0.1f;
         return bar;
     }
 

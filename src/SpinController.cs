@@ -693,8 +693,8 @@ public class SpinController : MonoBehaviour
         Common.ValueFromTo(gameObject, 2.5f, 1f, 0.2f, "ScaletxtShield", iTween.EaseType.easeInOutQuad);
     }
     /// <summary>
-    /// The date is saved only when the daily timer has run out, so a free spin from a video keeps
-    /// the daily cooldown where it was.
+    /// The date is saved only when the day's free spin is taken (the daily timer has run out or the
+    /// day has changed), so a free spin from a video keeps the daily cooldown where it was.
     /// </summary>
     public void _btnSpinGold()
     {
@@ -714,7 +714,7 @@ public class SpinController : MonoBehaviour
 
                 int secondValue = TimesController._SecondsElapsed(currentTime, dateValue);
 
-                if (secondValue > 86400)
+                if (secondValue > 86400 || dateValue.Day != currentTime.Day)
                 {
                     StStorageLocal.SetTimeSpin(System.DateTime.Now);
                 }

@@ -23,6 +23,9 @@ public class StarCollectControler : MonoBehaviour
     void LoadData()
     {
         CountStarInMap = 0;
+        Taget1.transform.GetChild(1).gameObject.SetActive(false);
+        Taget2.transform.GetChild(1).gameObject.SetActive(false);
+        Taget3.transform.GetChild(1).gameObject.SetActive(false);
         // Each page covers 10 maps, so page p sums maps 10p to 10p+9. Any other page counts 0
         // stars.
         switch(ScrollListMap.IndexIDScroll)
