@@ -552,7 +552,9 @@ public static class BossPrefabs
         return root;
     }
 
-    // The laser reaches Boss 3's parts through IBoss on their hit boxes.
+    // The beam reaches Boss 3's parts through IBoss on their hit boxes (BoxHitBody, BoxHitVoi1..3,
+    // on the enemy layer); src/ has no such hit collider for Boss 3 yet (GAPS.md section 6), so none
+    // is attached here: until it exists the parts take no damage.
     static void Boss3HitBoxes(Boss3Controller b)
     {
     }
