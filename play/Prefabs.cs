@@ -359,6 +359,7 @@ public static class BossPrefabs
         // Health bands 100-60, 60-30, 30-0: a laser with a tougher head and more damage each band,
         // or a creep wave.
         b.LaserBossLv1 = new List<GameObject> { Laser1(root, "LaserLv1", laser, 80f, 150f) };
+        b.LaserBossLv1[0].GetComponent<InfoLaserBoss>().current.TimeTuStart = 7f; // the tutorial's first head (600) falls to a level-1 beam (100/s) in its charge
         b.LaserBossLv2 = new List<GameObject> { Laser1(root, "LaserLv2", laser, 110f, 200f) };
         b.LaserBossLv3 = new List<GameObject> { Laser1(root, "LaserLv3", laser, 140f, 250f) };
         b.CreateCreepLv1 = new List<GameObject> { Creeps1(root, "CreepLv1", creep, 4, 2) };
@@ -553,10 +554,16 @@ public static class BossPrefabs
     }
 
     // The beam reaches Boss 3's parts through IBoss on their hit boxes (BoxHitBody, BoxHitVoi1..3,
-    // on the enemy layer); src/ has no such hit collider for Boss 3 yet (GAPS.md section 6), so none
-    // is attached here: until it exists the parts take no damage.
+    // on the enemy layer): Boss3HitColider, Part 0 the body and 1..3 the turrets.
     static void Boss3HitBoxes(Boss3Controller b)
     {
+        var boxes = new[] { b.BoxHitBody, b.BoxHitVoi1, b.BoxHitVoi2, b.BoxHitVoi3 };
+        for (int i = 0; i < 4; i++)
+        {
+            var hit = boxes[i].AddComponent<Boss3HitColider>();
+            hit.currenttBoss = b;
+            hit.Part = i;
+        }
     }
 
     // BossManager with Boss1, Boss2, Boss3 (index = map number / 10 - 1; the tutorial calls 0).

@@ -1633,12 +1633,15 @@ public class Boss3Controller : BossController
             OnIn();
         }
         // End of the creep wave. This is the only place isRunCreate is cleared and a new creep
-        // wave is allowed.
+        // wave is allowed. The stuns that called it are spent and their head checks closed (a
+        // stunned part never fires, which is what closes them), so the next wave waits for a turn.
         if (e.Data.Name == "end_in")
         {
             OnIdle();
             isRunCreate = false;  
             currentBoss3 = IndextBoss3.none;
+            isStunLaser = isStunLaserVoi1 = isStunLaserVoi2 = isStunLaserVoi3 = false;
+            isCheckHealthLaser = isCheckHealthLaserVoi1 = isCheckHealthLaserVoi2 = isCheckHealthLaserVoi3 = false;
         }
         // Firing frame of the body laser. It starts the damage timeline and stops the charge loop
         // sound.

@@ -1937,8 +1937,13 @@ public class MonterController : MonoBehaviour, IMonsterStun
                     UIPlayController.instance.GoldAnimation(tagetGolddrop.transform.position, false);
                 }
             }
-            // The monster is taken off the living list when it dies, not when it is disabled.
-            PlayerController.instance.LstMonsterLiving.Remove(gameObject);
+            // The monster is taken off the living list when it dies, not when it is disabled. A
+            // mother stays on it until her children are on it ("end_death"), so the field never
+            // looks clear to GameController.CheckWin in between.
+            if (Typemonster != TypeMonster.Mother)
+            {
+                PlayerController.instance.LstMonsterLiving.Remove(gameObject);
+            }
             switch (currentM.ID)
             {
                 case 1:
@@ -2118,6 +2123,7 @@ public class MonterController : MonoBehaviour, IMonsterStun
             if (Typemonster == TypeMonster.Mother)
             {
                 CallInstanceChild();
+                PlayerController.instance.LstMonsterLiving.Remove(gameObject);
             }
 
         }

@@ -253,8 +253,9 @@ public class TutorialController : MonoBehaviour
             // Unscaled time lets the joystick hint keep animating after timeScale is 0.
             btnJoystic.GetComponent<Animator>().updateMode = AnimatorUpdateMode.UnscaledTime;
             // The stick stays off during the intro so no touch can skip the hint before it is
-            // fully shown.
+            // fully shown; a touch from before it is cleared too, as the later steps do.
             btnJoystic.transform.GetComponent<SimpleJoystick>().enabled = false;
+            PlayerController.instance.currentTouch = TypeJoystick.None;
             GameManager.instance.currentTut.currentLevelTutorial = LevelTutorial.Joystic;
             yield return new WaitForSeconds(0.4f);
             LayerFuzzy.SetActive(true);

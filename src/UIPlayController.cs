@@ -118,8 +118,6 @@ public class UIPlayController : MonoBehaviour {
 
     private float TimeStarSaveMe;
 
-    private float timecheckdelaydialog;
-
     private bool isRunSvame;
     /// <summary>
     /// Length of the revive offer in seconds. It drives both the countdown text and the slider
@@ -179,12 +177,12 @@ public class UIPlayController : MonoBehaviour {
         {
             ExecuteOnMainThread.Dequeue().Invoke();
         }
-        // Revive countdown. The text and fill use realtimeSinceStartup because the panel pauses
-        // the game with timeScale 0.
+        // Revive countdown. The timeout, text and fill use realtimeSinceStartup because the panel
+        // pauses the game with timeScale 0.
         if (isRunSvame)
         {
-            // Once the offer time has passed, fall through to the lose screen.
-            if (Time.time - timecheckdelaydialog >= TimeSkipSaveme)
+            // Once TimeSkipSaveme real seconds have passed, fall through to the lose screen.
+            if (Time.realtimeSinceStartup - TimeStarSaveMe >= TimeSkipSaveme)
             {
                 StartCoroutine(WaitForRealTime());
             }
@@ -791,10 +789,8 @@ public class UIPlayController : MonoBehaviour {
         PanelWin.SetActive(false);
         PanelVideoToReBorn.SetActive(true);
         PanelVideoToReBorn.transform.GetComponent<Animator>().Play("In");
-        // The countdown start is recorded in both clocks. Real time drives the display and
-        // Time.time drives the timeout check.
+        // The countdown runs on real time, since the game is paused here.
         TimeStarSaveMe = Time.realtimeSinceStartup;
-        timecheckdelaydialog = Time.time;
         isRunSvame = true;
     }
 
