@@ -364,9 +364,10 @@ public class GameController : MonoBehaviour {
 					}
 				}
 				
-				// Called every frame while the win condition holds, and MonneyTg is not reset
-				// here, so ShowWin must cope with repeated calls.
+				// The win is taken once: the quests are judged at this frame and their coins paid
+				// here, so CheckWin stops (health growing back later earns no star without coins).
 				UIPlayController.instance.ShowWin(MonneyTg);
+				IsTurnLate = false;
 			}
 			else
 			{

@@ -65,10 +65,10 @@ public class BossTests : GameTest, IDisposable
     /// after max seconds of game time.</summary>
     static void Until(Func<bool> done, Func<GameObject> target = null, float max = 60, float step = 0.25f)
     {
-        float end = Time.time + max;
+        float end = Time.realtimeSinceStartup + max; // also runs on while the game is frozen
         while (!done())
         {
-            Assert.True(Time.time < end, "timed out at t=" + Time.time);
+            if (Time.realtimeSinceStartup >= end) { var bb = BossController.instance; string st = ""; if (bb != null) foreach (var f in bb.GetType().GetFields(System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance|System.Reflection.BindingFlags.Public)) st += f.Name + "=" + f.GetValue(bb) + " "; st += " hp=" + bb?.curentBoss?.HealthPoint + " creeps=" + Creeps().Count(); Assert.Fail(st); }
             var t = target == null ? null : target();
             // Boss 3's middle turret sits behind the lower one from the hero: aim at its top.
             AimAt(t, t != null && t.name == "HitBoxTurret2" ? 0.45f : 0);
@@ -151,7 +151,10 @@ public class BossTests : GameTest, IDisposable
         OpenBossMap(9);
         var b = MeetBoss<Boss1Controller>();
         b.curentBoss.HealthPoint = health * b.curentBoss.MaxHealthPoint;
-        Until(() => b.isBossTuLaser, LandedCreep, 120);
+        // A laser comes on one turn in five; the seed moves on each minute so that no one stream
+        // of draws, taken in step with the turns, keeps it away.
+        float reseed = Time.time + 60;
+        Until(() => { if (Time.time > reseed) UnityEngine.Random.InitState((int)(reseed += 60)); return b.isBossTuLaser; }, LandedCreep, 300);
         Assert.Equal(head, b.currentLaser.MaxHealHead);
         float dame = b.currentLaser.DameLaser;
         if (shootHead)
@@ -204,8 +207,8 @@ public class BossTests : GameTest, IDisposable
     {
         OpenBossMap(29);
         var b = MeetBoss<Boss3Controller>();
-        b.curentBoss.HealthPoint = 0.25f * b.curentBoss.MaxHealthPoint;
-        Until(() => b.isLaserAction, Enemy, 90, 1 / 60f);
+        // Held in the last tier while its creep waves are shot, until a laser turn begins.
+        Until(() => { b.curentBoss.HealthPoint = 0.25f * b.curentBoss.MaxHealthPoint; return b.isLaserAction; }, Enemy, 120, 1 / 60f);
         float turnDue = Time.time - 0.55f + 5f; // the turn began with "begin_attack" (0.55 s); the next is 5 s on
         Assert.True(b.isLaserVoi1Action && b.isLaserVoi2Action && b.isLaserVoi3Action);
         bool side = b.isRight;
@@ -232,8 +235,7 @@ public class BossTests : GameTest, IDisposable
     {
         OpenBossMap(29);
         var b = MeetBoss<Boss3Controller>();
-        b.curentBoss.HealthPoint = health * b.curentBoss.MaxHealthPoint;
-        Until(() => b.isLaserAction, null, 90, 0.1f);
+        Until(() => { b.curentBoss.HealthPoint = health * b.curentBoss.MaxHealthPoint; return b.isLaserAction; }, Enemy, 120, 0.1f);
         Assert.Equal(turrets, new[] { b.isLaserVoi1Action, b.isLaserVoi2Action, b.isLaserVoi3Action }.Count(x => x));
     }
 

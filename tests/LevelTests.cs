@@ -61,12 +61,13 @@ public class LevelTests : GameTest, IDisposable
         Play(string.Format(CultureInfo.InvariantCulture, "hold {0} {1}", d.x, d.y));
     }
 
-    /// <summary>Aims at the nearest monster still standing, again every quarter second, until the last
-    /// wave is out and none is left.</summary>
-    static void FightToTheEnd()
+    /// <summary>Aims at the nearest monster still standing, again every quarter second (after
+    /// meanwhile), until the last wave is out and none is left.</summary>
+    static void FightToTheEnd(Action meanwhile = null)
     {
-        for (int i = 0; !(Game.IsTurnLate && Monsters.Length == 0); i++)
+        for (int i = 0; !(!Game.Loop && Monsters.Length == 0); i++)
         {
+            if (meanwhile != null) meanwhile();
             Assert.True(i < 480, "the map was not cleared in 2 minutes");
             Vector3 from = Hero.Laser.transform.position;
             MonterController target = Monsters.Where(m => m.currentM != null && m.currentM.HealthPoint > 0)
@@ -200,7 +201,7 @@ public class LevelTests : GameTest, IDisposable
     {
         Level(2);
         Until(() => Monsters.Any(m => m.currentM != null && m.currentM.Status == StatusMonster.Run));
-        MonterController first = Monsters.First();
+        MonterController first = Monsters.First(m => m.currentM != null && m.currentM.Status == StatusMonster.Run);
         AimAt(first);
         Play("wait 0.05", "release", "tap BtnUlty");            // aim, let go, then the skill
         Assert.Equal(new[] { 50f, 1f }, new[] { Stats.MagicPoint, Task(TypeTask.UseSkill) });
@@ -250,6 +251,8 @@ public class LevelTests : GameTest, IDisposable
         Assert.Equal(new[] { 200f, 50f }, new[] { Stats.HealthPoint, Stats.MagicPoint });   // +20% of 500, +50% of 100
         Hero.TakeDamageforPlayer(50);
         Assert.Equal(200f, Stats.HealthPoint);                   // shielded
+        Play("wait 1");                                          // a second's regrowth as the data says
+        Assert.Equal(new[] { 200 + Stats.MaxHealthPoint * Stats.HealthingPercent / 100, 50 + Stats.ManaRegenOnSeconds }, new[] { Stats.HealthPoint, Stats.MagicPoint });
         Play("tap ItemHealth", "tap ItemEnergy", "tap ItemShield", "key Alpha1", "wait 0.1");
         Assert.Equal(new[] { 1, 1, 1 }, new[] { Task(TypeTask.UseHealth), Task(TypeTask.UseEnergy), Task(TypeTask.UseShield) });
         Assert.False(On("Available"));
@@ -263,10 +266,12 @@ public class LevelTests : GameTest, IDisposable
 
     // ---------- 5. win ----------
 
+    // Quests of Map3: complete 100, health >= 70% 250, points >= 400 150 coins.
     [Theory]
-    [InlineData(false, 2150 + 400 + 500)]   // first clear: InComeFirst and every quest's coins
-    [InlineData(true, 2150 + 100)]          // replay with every star: InComeLater only
-    public void ClearingTheLastWavePassesTheMapOpensTheNextAndPaysTheWin(bool replay, float gold)
+    [InlineData(false, false, 2150 + 400 + 500, 3)]   // first clear: InComeFirst and every quest's coins
+    [InlineData(false, true, 2150 + 400 + 250, 2)]    // ended at half health: no star for it, though health grows back
+    [InlineData(true, false, 2150 + 100, 3)]          // replay with every star: InComeLater only
+    public void ClearingTheLastWavePassesTheMapOpensTheNextAndPaysTheWin(bool replay, bool hurt, float gold, int stars)
     {
         Level(2, g =>
         {
@@ -277,20 +282,20 @@ public class LevelTests : GameTest, IDisposable
             g.ListMap.ListAllMap[3].IsDuringPlay = true;
             StStorageLocal.SetString("StarMap2", JsonUtility.ToJson(new StarLevel { LevelComplete = true, HealthPlayer = true, PointBattal = true }));
         });
-        FightToTheEnd();
+        FightToTheEnd(() => { if (hurt) Stats.HealthPoint = Stats.MaxHealthPoint / 2; });
         Play("release");
         Until(() => On("PanelWin"), 4f);
         int health = (int)(Stats.HealthPoint / Stats.MaxHealthPoint * 100);
-        Play("wait 4");
+        Play("wait 10");
         SelectMap map = Saved.ListMap.ListAllMap[2];
         Assert.True(map.IsPast && !map.IsDuringPlay && Saved.ListMap.ListAllMap[3].IsDuringPlay);
-        Assert.Equal(3, map.Star);
+        Assert.Equal(stars, map.Star);
         StarLevel star = JsonUtility.FromJson<StarLevel>(PlayerPrefs.GetString("StarMap2"));
-        Assert.True(star.LevelComplete && star.HealthPlayer && star.PointBattal);
+        Assert.True(star.LevelComplete && star.HealthPlayer == !hurt && star.PointBattal);
         Assert.Equal(gold, Saved.Gold);
         string screen = Play("show");
         Assert.Contains("WinHealthText: " + health + "%\nWinLevelText: 3\nWinPointsText: " + UI.ValuePoint + "\nWinGoldText: " + (gold - 2150), screen);
-        Assert.True(On("Lit"));
+        Assert.Equal(stars, EngineHost.Objects.Count(g => g.name == "Lit" && g.activeInHierarchy));   // stars lit
         int bonus = int.Parse(screen.Split("X2GoldBonusText: +")[1].Split(' ')[0]);
         Play("tap BtnX2Gold", "wait 1.5");
         Assert.Equal(gold + bonus, Saved.Gold);
