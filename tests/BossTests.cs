@@ -10,7 +10,6 @@ using Xunit;
 
 public class BossTests : GameTest, IDisposable
 {
-
     void IDisposable.Dispose()
     {
         string errors = string.Join("; ", EngineHost.Errors);
@@ -26,7 +25,7 @@ public class BossTests : GameTest, IDisposable
     /// tutorial done, hero 1 at level 16 and a KillBoss daily task at 0.</summary>
     void OpenBossMap(int map)
     {
-        UnityEngine.Random.InitState(map + int.Parse(Environment.GetEnvironmentVariable("BOSS_SEED") ?? "0"));
+        UnityEngine.Random.InitState(map);
         Start();
         Play("wait 0.1");
         StStorageLocal.SetCompleteTutorial(new Tutorial { currentLevelTutorial = LevelTutorial.End, isCompleteLevel = true });
@@ -62,13 +61,13 @@ public class BossTests : GameTest, IDisposable
     }
 
     /// <summary>Plays in steps, aiming at what target gives each step, until done holds; fails
-    /// after max seconds of game time.</summary>
+    /// after max seconds of frames (game time stops while the game is frozen).</summary>
     static void Until(Func<bool> done, Func<GameObject> target = null, float max = 60, float step = 0.25f)
     {
-        float end = Time.realtimeSinceStartup + max; // also runs on while the game is frozen
+        float end = Time.realtimeSinceStartup + max;
         while (!done())
         {
-            if (Time.realtimeSinceStartup >= end) { var bb = BossController.instance; string st = ""; if (bb != null) foreach (var f in bb.GetType().GetFields(System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance|System.Reflection.BindingFlags.Public)) st += f.Name + "=" + f.GetValue(bb) + " "; st += " hp=" + bb?.curentBoss?.HealthPoint + " creeps=" + Creeps().Count(); Assert.Fail(st); }
+            Assert.True(Time.realtimeSinceStartup < end, "timed out at t=" + Time.time + ", hero health " + HeroHp);
             var t = target == null ? null : target();
             // Boss 3's middle turret sits behind the lower one from the hero: aim at its top.
             AimAt(t, t != null && t.name == "HitBoxTurret2" ? 0.45f : 0);
