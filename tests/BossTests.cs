@@ -8,14 +8,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class BossTests : GameTest, IDisposable
+public class BossTests : GameTest
 {
-    void IDisposable.Dispose()
-    {
-        string errors = string.Join("; ", EngineHost.Errors);
-        Dispose();
-        Assert.Equal("", errors);
-    }
 
     static PlayerController Hero { get { return PlayerController.instance; } }
     static float HeroHp { get { return Hero.currentCharacter.HealthPoint; } }
@@ -56,8 +50,7 @@ public class BossTests : GameTest, IDisposable
     {
         if (target == null) { Play("release"); return; }
         var box = target.GetComponent<Collider2D>();
-        Vector3 d = (box != null ? box.bounds.center : target.transform.position) + new Vector3(0, dy) - Hero.Laser.transform.position;
-        Play(string.Format(CultureInfo.InvariantCulture, "hold {0:0.###} {1:0.###}", d.x, d.y));
+        HoldToward((box != null ? box.bounds.center : target.transform.position) + new Vector3(0, dy));
     }
 
     /// <summary>Plays in steps, aiming at what target gives each step, until done holds; fails

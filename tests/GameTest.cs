@@ -1,5 +1,6 @@
 // Shared set-up: each test plays on its own save file, through the start's own command lines.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -48,9 +49,19 @@ public abstract class GameTest : IDisposable
         return sb.ToString();
     }
 
+    /// <summary>Holds the stick in the direction from the beam's origin to the point.</summary>
+    protected static void HoldToward(Vector3 to)
+    {
+        Vector3 d = to - PlayerController.instance.Laser.transform.position;
+        Play(string.Format(CultureInfo.InvariantCulture, "hold {0:0.###} {1:0.###}", d.x, d.y));
+    }
+
+    /// <summary>Every test also fails when a script threw on the way (the engine only logs it).</summary>
     public void Dispose()
     {
+        string errors = string.Join("; ", EngineHost.Errors);
         EngineHost.Reset();
         File.Delete(SaveFile);
+        Assert.Equal("", errors);
     }
 }

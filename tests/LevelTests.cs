@@ -6,15 +6,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class LevelTests : GameTest, IDisposable
+public class LevelTests : GameTest
 {
-    // Every case also fails when a script threw on the way (the engine only logs it).
-    void IDisposable.Dispose()
-    {
-        string errors = string.Join("; ", EngineHost.Errors);
-        Dispose();
-        Assert.Equal("", errors);
-    }
 
     static PlayerController Hero { get { return PlayerController.instance; } }
     static Character Stats { get { return Hero.currentCharacter; } }
@@ -57,8 +50,7 @@ public class LevelTests : GameTest, IDisposable
     /// <summary>Holds the stick from the beam's origin at the monster's body, as a player aims.</summary>
     static void AimAt(MonterController m)
     {
-        Vector3 d = m.transform.position + new Vector3(0f, 0.6f, 0f) - Hero.Laser.transform.position;
-        Play(string.Format(CultureInfo.InvariantCulture, "hold {0} {1}", d.x, d.y));
+        HoldToward(m.transform.position + new Vector3(0f, 0.6f, 0f));
     }
 
     /// <summary>Aims at the nearest monster still standing, again every quarter second (after

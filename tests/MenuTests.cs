@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class MenuTests : GameTest, IDisposable
+public class MenuTests : GameTest
 {
     /// <summary>Makes a save whose tutorial is done and today's login bonus taken, lets edit change it
     /// (GameManager.gameInfo / DataDaiLyTask, stored keys), then starts on it and waits for the menu.</summary>
@@ -21,13 +21,6 @@ public class MenuTests : GameTest, IDisposable
         Reopen();
     }
 
-    // Every case also fails when a script threw on the way (the engine only logs it).
-    void IDisposable.Dispose()
-    {
-        string errors = string.Join("; ", EngineHost.Errors);
-        Dispose();
-        Assert.Equal("", errors);
-    }
 
     protected void Reopen()
     {

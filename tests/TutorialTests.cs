@@ -8,15 +8,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class TutorialTests : GameTest, IDisposable
+public class TutorialTests : GameTest
 {
-    // Every case also fails when a script threw on the way (the engine only logs it).
-    void IDisposable.Dispose()
-    {
-        string errors = string.Join("; ", EngineHost.Errors);
-        Dispose();
-        Assert.Equal("", errors);
-    }
 
     static LevelTutorial Step { get { return GameManager.instance.currentTut.currentLevelTutorial; } }
     static PlayerController Hero { get { return PlayerController.instance; } }
@@ -49,7 +42,8 @@ public class TutorialTests : GameTest, IDisposable
         Vector3 from = Hero.Laser.transform.position;
         var m = Hero.LstMonsterLiving.Where(g => g.activeInHierarchy).OrderBy(g => (g.transform.position - from).sqrMagnitude).FirstOrDefault();
         Vector3? to = m != null ? m.transform.position + new Vector3(0f, 0.6f, 0f) : target != null ? target.transform.position : (Vector3?)null;
-        Play(to == null ? "release" : string.Format(CultureInfo.InvariantCulture, "hold {0} {1}", to.Value.x - from.x, to.Value.y - from.y));
+        if (to == null) Play("release");
+        else HoldToward(to.Value);
     }
 
     /// <summary>Plays the level as the lessons ask: the stick on the monsters (let go when none is
