@@ -358,8 +358,9 @@ public static class BossPrefabs
         b.LaserBoss = laser;
         // Health bands 100-60, 60-30, 30-0: a laser with a tougher head and more damage each band,
         // or a creep wave.
-        b.LaserBossLv1 = new List<GameObject> { Laser1(root, "LaserLv1", laser, 80f, 150f) };
-        b.LaserBossLv1[0].GetComponent<InfoLaserBoss>().current.TimeTuStart = 7f; // the tutorial's first head (600) falls to a level-1 beam (100/s) in its charge
+        // The first band's charge is long enough for the tutorial's first head (600) to fall to a
+        // level-1 beam (100/s).
+        b.LaserBossLv1 = new List<GameObject> { Laser1(root, "LaserLv1", laser, 80f, 150f, 7f) };
         b.LaserBossLv2 = new List<GameObject> { Laser1(root, "LaserLv2", laser, 110f, 200f) };
         b.LaserBossLv3 = new List<GameObject> { Laser1(root, "LaserLv3", laser, 140f, 250f) };
         b.CreateCreepLv1 = new List<GameObject> { Creeps1(root, "CreepLv1", creep, 4, 2) };
@@ -368,13 +369,13 @@ public static class BossPrefabs
         return root;
     }
 
-    static GameObject Laser1(GameObject root, string name, GameObject laser, float dame, float head)
+    static GameObject Laser1(GameObject root, string name, GameObject laser, float dame, float head, float charge = 3f)
     {
         var go = Holder(root.transform, name);
         go.AddComponent<InfoLaserBoss>().current = new LaserSkill
         {
             TimeWaitNext = 2f, DameLaser = dame, HealHead = head, MaxHealHead = head, LaserGO = laser,
-            TimeTuStart = 3f, TimeTuFising = 1.8f, TimeBigLaser = 1.2f, TimeLaserEnd = 1f,
+            TimeTuStart = charge, TimeTuFising = 1.8f, TimeBigLaser = 1.2f, TimeLaserEnd = 1f,
         };
         return go;
     }
