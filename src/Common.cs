@@ -8,10 +8,10 @@ public static class Common
 {
     public static void ValueFromTo(GameObject target, float from, float to, float time, string onUpdate, iTween.EaseType easeType)
     {
-        iTween.ValueTo(target, iTween.Hash("from", from, "to", to, "time", time, "easetype", easeType, "onupdate", onUpdate, "onupdatetarget", target));
+        iTween.ValueTo(target, iTween.Hash("from", from, "to", to, "time", time, "easetype", easeType, "onupdate", onUpdate, "onupdatetarget", target, "ignoretimescale", true));
     }
     public static void ValueFromTo(GameObject target, float from, float to, float time, string onUpdate, string onComplete, iTween.EaseType easeType)
     {
-        iTween.ValueTo(target, iTween.Hash("from", from, "to", to, "time", time, "easetype", easeType, "onupdate", onUpdate, "onupdatetarget", target, "oncomplete", onComplete));
+        iTween.ValueTo(target, iTween.Hash("from", from, "to", to, "time", time, "easetype", easeType, "onupdate", onUpdate, "onupdatetarget", target, "oncomplete", onComplete, "ignoretimescale", true));
     }
 }

@@ -144,9 +144,9 @@ public class GameController : MonoBehaviour {
 							GameManager.gameInfo.ListMap.ListAllMap[x].IsPast = true;
 							GameManager.gameInfo.ListMap.ListAllMap[x].IsDuringPlay = false;
 
-							// Unlocks the next map by x + 1, so the last map in ListAllMap must
-							// not be cleared through this branch.
-							GameManager.gameInfo.ListMap.ListAllMap[x + 1].IsDuringPlay = true;
+							// Unlocks the next map by x + 1, when there is one.
+							if (x + 1 < GameManager.gameInfo.ListMap.ListAllMap.Count)
+								GameManager.gameInfo.ListMap.ListAllMap[x + 1].IsDuringPlay = true;
 
 							//  progress quest
 							StarLevel tgCheckStar = new StarLevel();

@@ -369,8 +369,9 @@ public class PlayerController : MonoBehaviour
         for (int i = 0; i < LstMonsterLiving.Count; i++)
         {
             MonterController monter = LstMonsterLiving[i].GetComponent<MonterController>();
-            // A monster spawned this frame has no stats until its Start.
-            if (monter == null || monter.currentM == null)
+            // A monster spawned this frame has no stats until its Start, and one still playing its
+            // entrance cannot be hit yet.
+            if (monter == null || monter.currentM == null || monter.currentM.Status == StatusMonster.Begin)
             {
                 continue;
             }

@@ -521,6 +521,11 @@ public class UIPlayController : MonoBehaviour {
                 break;
             }
         }
+        // Next plays the following map; on the last map the same one is played again.
+        if (StStorageLocal.GetValueIDMap() + 1 < GameManager.gameInfo.ListMap.ListAllMap.Count)
+        {
+            StStorageLocal.SetValueIDMap(StStorageLocal.GetValueIDMap() + 1);
+        }
         // The return flag is set before the scene load so the next scene can read it.
         StStorageLocal.SetReturnListMap(true);
         SceneManager.LoadScene("[3]GamePlay");

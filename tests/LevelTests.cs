@@ -212,6 +212,22 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void UltimateOnAllSparesAMonsterStillAppearingWhichThenFallsForTheWin()
+    {
+        Level(2, g => g.ListChapHad[0].Level = 16);
+        Until(() => Monsters.Length == 1 && Monsters[0].currentM != null && Stats.StatusPlayer == StatusPlayer.EnableAttack);
+        MonterController appearing = Monsters[0];
+        Assert.Equal(StatusMonster.Begin, appearing.currentM.Status);
+        float health = appearing.currentM.HealthPoint;
+        Play("tap BtnUltyAllMap");
+        Assert.Equal(1, Task(TypeTask.UseSkill));
+        Assert.Equal(health, appearing.currentM.HealthPoint);
+        Assert.Equal(StatusMonster.Begin, appearing.currentM.Status);
+        FightToTheEnd();
+        Until(() => On("PanelWin"), 4f);
+    }
+
+    [Fact]
     public void UltimateIsRefusedDuringItsCoolDownAndWithoutEnergy()
     {
         Level(2);
@@ -294,6 +310,28 @@ public class LevelTests : GameTest
         Assert.False(On("BtnX2Gold"));
     }
 
+    // The map won (from 0) with no waves left, and the map that Next then plays: after the last, itself.
+    [Theory]
+    [InlineData(2, 3)]
+    [InlineData(30, 30)]
+    public void WinOpensTheNextMapWhenThereIsOneAndNextPlaysIt(int map, int next)
+    {
+        Level(map);
+        Game.Loop = false;
+        Game.IsTurnLate = true;
+        Until(() => On("PanelWin"), 4f);
+        Play("wait 3");
+        Assert.Contains("WinLevelText: " + (map + 1) + "\n", Play("show"));
+        Assert.True(Saved.ListMap.ListAllMap[map].IsPast);
+        Assert.Equal(next != map, Saved.ListMap.ListAllMap[next].IsDuringPlay);
+        Play("tap BtnNext", "wait 1.5");
+        Game.Loop = false;
+        Game.IsTurnLate = true;
+        Until(() => On("PanelWin"), 4f);
+        Play("wait 3");
+        Assert.Contains("WinLevelText: " + (next + 1) + "\n", Play("show"));
+    }
+
     // ---------- 6. lose and revive ----------
 
     [Fact]
@@ -313,6 +351,19 @@ public class LevelTests : GameTest
         Assert.Equal(0f, Time.timeScale);
         Assert.Contains("LoseHealthText: 0%", Play("show"));
         Assert.Equal(2150f, Saved.Gold);
+    }
+
+    [Fact]
+    public void LosePanelCountsUpTheMapAndThePointsWhileTimeIsStopped()
+    {
+        Level(2);
+        Until(() => Monsters.Any(m => m.currentM != null && m.currentM.Status == StatusMonster.Run));
+        MonterController first = Monsters.First(m => m.currentM != null && m.currentM.Status == StatusMonster.Run);
+        AimAt(first);
+        Until(() => first.currentM.Status == StatusMonster.Death, 3f);
+        Play("release", "wait 3", "tap UIPlayController.ShowLose", "wait 3");
+        Assert.True(UI.ValuePoint > 0 && Time.timeScale == 0);
+        Assert.Contains("LoseLevelText: 3\nLosePointsText: " + UI.ValuePoint + "\n", Play("show"));
     }
 
     [Theory]
