@@ -120,13 +120,15 @@ public class GameManager : MonoBehaviour
             gameInfo = new GameInfo();
             gameInfo = JsonUtility.FromJson<GameInfo>(StStorageLocal.GetString(autoSave));
             
-            // This runs only when the save has fewer maps than CountMap. Every existing map gets a
-            // StarMap entry, and any map already passed gets one star, before the new maps are
-            // added.
+            // This runs only when the save has fewer maps than CountMap. Every map already passed
+            // that has no StarMap entry yet (a save from before the quest stars) gets one with the
+            // level complete, and one star, before the new maps are added.
             if (CountMap > gameInfo.ListMap.ListAllMap.Count)
             {
                 for (int i = 0; i < gameInfo.ListMap.ListAllMap.Count; i++)
                 {
+                    if (!gameInfo.ListMap.ListAllMap[i].IsPast || StStorageLocal.HasKey("StarMap" + i))
+                        continue;
                     StarLevel temp = new StarLevel();
                     temp.LevelComplete = true;
                     temp.HealthPlayer = false;
@@ -152,8 +154,9 @@ public class GameManager : MonoBehaviour
                     gameInfo.ListMap.ListAllMap.Add(temp1);
                 }
             }
-            // Writes the possibly grown list back so that LoadData reads it again.
-            SaveData();
+            // Writes the possibly grown list back so that LoadData reads it again. Only the map
+            // data: the daily tasks are not loaded yet, and the stored ones stay as they are.
+            StStorageLocal.SetString(autoSave, JsonUtility.ToJson(gameInfo));
         }
     }
     
@@ -202,7 +205,7 @@ public class GameManager : MonoBehaviour
         if (!StStorageLocal.HasKey("DataTask"))
         {
             DataDaiLyTask temp = new DataDaiLyTask();
-            temp.TimeStartCheck = System.DateTime.Now.ToString();
+            temp.TimeStartCheck = System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture);
             temp.CountTaskComplete = 0;
             temp.isReviceBonus1 = false;
             temp.isReviceBonus2 = false;
@@ -251,9 +254,9 @@ public class GameManager : MonoBehaviour
         {
 
             DataDaiLyTask = StStorageLocal.GetDataDailyTask();
-            // TimeStartCheck is written with DateTime.ToString under the current culture. Parsing
-            // it back relies on the same culture settings.
-            DateTime timestart = Convert.ToDateTime(DataDaiLyTask.TimeStartCheck);
+            // TimeStartCheck is written and read under the invariant culture, so a change of the
+            // device's locale between launches reads the same date.
+            DateTime timestart = Convert.ToDateTime(DataDaiLyTask.TimeStartCheck, System.Globalization.CultureInfo.InvariantCulture);
             DateTime timendow = System.DateTime.Now;
             
             // Only the calendar date is compared, so the tasks are drawn again at the first launch
@@ -262,7 +265,7 @@ public class GameManager : MonoBehaviour
             {
             DataDaiLyTask = new DataDaiLyTask();
                 DataDaiLyTask temp = new DataDaiLyTask();
-                temp.TimeStartCheck = System.DateTime.Now.ToString();
+                temp.TimeStartCheck = System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 temp.CountTaskComplete = 0;
                 temp.isReviceBonus1 = false;
                 temp.isReviceBonus2 = false;

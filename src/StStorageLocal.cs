@@ -61,13 +61,8 @@ public static class StStorageLocal
         }
         return JsonUtility.FromJson<DataDaiLyTask>(GetString("DataTask"));
     }
-    /// <summary>
-    /// Null (GameManager.SaveData before the tasks are loaded, as on every start of a kept save)
-    /// leaves the stored tasks as they are.
-    /// </summary>
     public static void SetDataDailyTask(DataDaiLyTask value)
     {
-        if (value == null) return;
         SetString("DataTask", JsonUtility.ToJson(value));
     }
 

@@ -51,9 +51,9 @@ public class StarCollectControler : MonoBehaviour
             default:
                 break;
         }        
-        // The bar fills from 60 stars, the maximum for 10 maps if each holds 3. For example, 30
-        // stars fills it halfway.
-        Common.ValueFromTo(gameObject, 0, (float)CountStarInMap / 60, 1f, "Scale", iTween.EaseType.linear);
+        // The bar fills from 30 stars, the maximum for 10 maps if each holds 3 (the last tier). For
+        // example, 15 stars fills it halfway.
+        Common.ValueFromTo(gameObject, 0, (float)CountStarInMap / 30, 1f, "Scale", iTween.EaseType.linear);
         // The tiers must be claimed in order: the first unclaimed tier that has been reached sets
         // ID and shows the open button.
         if (CountStarInMap >= 10)

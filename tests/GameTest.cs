@@ -25,7 +25,7 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>Starts again as a new run of the program does: the save file is kept and the save
-    /// state that GameManager holds in static fields (written back before it is read) is dropped.</summary>
+    /// state that GameManager holds in static fields is dropped, as a new process starts without it.</summary>
     protected void Restart()
     {
         GameManager.gameInfo = null;

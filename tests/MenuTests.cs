@@ -333,6 +333,7 @@ public class MenuTests : GameTest
     {
         OpenMenu(() => PassMaps(10));
         Play("tap BtnCampain", "wait 1", "tap BtnStarCollect", "wait 1.5");
+        Assert.Equal(1f, EngineHost.Objects.Single(g => g.name == "StarBar").GetComponent<Image>().fillAmount);   // 30 of 30 stars
         foreach (float gold in new[] { 2650f, 3650f, 7150f })
         {
             Play("tap BtnOpenChest", "wait 0.1");

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -34,22 +35,34 @@ public class SaveTests : GameTest
         Assert.Empty(EngineHost.Errors);
     }
 
+    // The daily tasks' progress is kept too, and their day is read the same when the device's
+    // locale changed between the launches (Thai dates count years in another era).
     [Fact]
     public void RestartReadsTheSameSaveBack()
     {
-        Start();
-        GameManager.gameInfo.Gold = 777;
-        GameManager.SaveData();
-        Restart();
-        Play("wait 0.1");
+        var culture = CultureInfo.CurrentCulture;
+        try
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            Start();
+            GameManager.gameInfo.Gold = 777;
+            GameManager.DataDaiLyTask.ListTaskActive[0].CurrentValue = 1;
+            GameManager.SaveData();
+            CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+            Restart();
+            Play("wait 0.1");
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
         Assert.Equal(777f, GameManager.gameInfo.Gold);
+        Assert.Equal(1, GameManager.DataDaiLyTask.ListTaskActive[0].CurrentValue);
         Assert.Equal(31, GameManager.gameInfo.ListMap.ListAllMap.Count);
         Assert.False(PlayerPrefs.HasKey("StarMap0"));   // not grown: no star entries written
         Assert.Empty(EngineHost.Errors);
     }
 
-    // A save from a build with fewer maps: each old map gets its StarMap entry (one star if passed),
-    // the missing maps are added after them, and their incomes are loaded.
+    // A save from a build with fewer maps: a passed map without a StarMap entry (from before the
+    // quest stars) gets one, level complete, and one star; a map won with its stars keeps them and
+    // an unplayed one gets none; the missing maps are added after them, and their incomes are loaded.
     [Fact]
     public void SaveWithFewerMapsGrowsToCountMap()
     {
@@ -57,15 +70,18 @@ public class SaveTests : GameTest
         var maps = GameManager.gameInfo.ListMap.ListAllMap;
         maps.RemoveRange(29, 2);
         maps[0].IsPast = maps[1].IsPast = true;
+        maps[1].Star = 3;
+        PlayerPrefs.SetString("StarMap1", JsonUtility.ToJson(new StarLevel { LevelComplete = true, HealthPlayer = true, PointBattal = true }));
         GameManager.SaveData();
         Restart();
 
         var grown = StoredSave().ListMap.ListAllMap;
         Assert.Equal(Enumerable.Range(0, 31), grown.Select(m => m.ID));
-        Assert.Equal(new[] { 1, 1, 0 }, grown.Take(3).Select(m => m.Star));
+        Assert.Equal(new[] { 1, 3, 0 }, grown.Take(3).Select(m => m.Star));
         Assert.DoesNotContain(grown.Skip(29), m => m.IsPast || m.IsDuringPlay);
-        Assert.True(JsonUtility.FromJson<StarLevel>(PlayerPrefs.GetString("StarMap28")).LevelComplete);
-        Assert.False(PlayerPrefs.HasKey("StarMap29"));
+        Assert.True(JsonUtility.FromJson<StarLevel>(PlayerPrefs.GetString("StarMap0")).LevelComplete);
+        Assert.True(JsonUtility.FromJson<StarLevel>(PlayerPrefs.GetString("StarMap1")).PointBattal);
+        Assert.False(PlayerPrefs.HasKey("StarMap2") || PlayerPrefs.HasKey("StarMap28"));
         Assert.Equal(1750f, GameManager.gameInfo.ListMap.ListAllMap[30].InComeFirst);
         Assert.Empty(EngineHost.Errors);
     }
