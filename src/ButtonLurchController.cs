@@ -108,6 +108,8 @@ public class ButtonLurchController : MonoBehaviour
     private void onPointerEnter(BaseEventData data = null)
     {
         anim[clip.name].normalizedTime = 0;
+        // A press during a pulse restarts it rather than running a second one alongside.
+        StopAllCoroutines();
         StartCoroutine(Play(anim, clip.name));
 
     }

@@ -29,9 +29,9 @@ public class DailyTaskController : MonoBehaviour
         GameManager.DataDaiLyTask.CountTaskComplete = 0;
         for (int i = 0; i < GameManager.DataDaiLyTask.ListTaskActive.Count; i++)
         {
-            // Strictly greater-than, so a task sitting exactly at its target is not flagged here;
-            // it still counts as complete below and shows as claimable, since those checks use >=.
-            if (GameManager.DataDaiLyTask.ListTaskActive[i].CurrentValue > GameManager.DataDaiLyTask.ListTaskActive[i].TargetValuer)
+            // A task at or past its target is flagged, as the completed count and the claim
+            // button below take it (>=).
+            if (GameManager.DataDaiLyTask.ListTaskActive[i].CurrentValue >= GameManager.DataDaiLyTask.ListTaskActive[i].TargetValuer)
             {
                 GameManager.DataDaiLyTask.ListTaskActive[i].Accomplished = true;
             }

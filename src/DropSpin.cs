@@ -20,14 +20,14 @@ public class DropSpin : MonoBehaviour
        
             StartCoroutine(rrun());
             iSRun = true;
+            isdrop = true;
             issStart = false;
         }
         if (iSRun)
         {
             if (isdrop)
             {
-                // isdrop is never set to true in this class, so this drop tween runs only if
-                // another script sets it.
+                // isdrop holds from the start until rrun ends the 0.25 s drop.
                 iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(transform.position.x, transform.position.y - 200, transform.position.z), "easetype", iTween.EaseType.easeInOutSine, "time", 0.25f));
             }
 

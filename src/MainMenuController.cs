@@ -161,6 +161,8 @@ public class MainMenuController : MonoBehaviour
         if (GameManager.instance == null)
         {
             SceneManager.LoadScene("[1]Loading");
+            // Off, so Start and Update do not run on the missing manager before the scene changes.
+            enabled = false;
             return;
         }
     }

@@ -513,9 +513,8 @@ public class SaveGetJsonDataFromLocalStorege
                 vql.Type = (TypeQuestLevel)temp[i].Type;
                 DQL.ListQuestLevel.Add(vql);
                 // Records the list slot of this new group so that following rows without IDMap can
-                // attach to it. Example: IDMap 3 gives slot 2, which is right only if groups 1 and
-                // 2 were already added.
-                iCur = DQL.IDMap - 1;
+                // attach to it, whatever the IDMap values.
+                iCur = returnData.Count;
                 returnData.Add(DQL);
             }
             else
@@ -523,11 +522,8 @@ public class SaveGetJsonDataFromLocalStorege
                 ValueQuestLevel vql = new ValueQuestLevel();
                 vql.Taget = temp[i].Taget;
                 vql.Type = (TypeQuestLevel)temp[i].Type;
-                // Continuation rows attach to the group opened by the last row that had an IDMap,
-                // found as IDMap - 1. This assumes IDMap values start at 1 and run without gaps in
-                // file order; with IDMap 1, 3 the rows after 3 would index slot 2 of a two-item
-                // list and throw. A file whose first row has no IDMap also throws, because
-                // returnData is still empty.
+                // Continuation rows attach to the group opened by the last row that had an IDMap.
+                // A file whose first row has no IDMap throws, because returnData is still empty.
                 returnData[iCur].ListQuestLevel.Add(vql);
             }
             

@@ -88,14 +88,18 @@ public class SpinController : MonoBehaviour
     }
     /// <summary>
     /// Callbacks from the ad code are queued here and run in Update, so they touch Unity objects
-    /// only on the main thread.
+    /// only on the main thread. The queue is locked on both sides, since the ad code may enqueue
+    /// from another thread.
     /// </summary>
     public Queue<System.Action> ExecuteOnMainThread = new Queue<System.Action>();
     void Update()
     {
-        while (ExecuteOnMainThread.Count > 0)
+        lock (ExecuteOnMainThread)
         {
-            ExecuteOnMainThread.Dequeue()();
+            while (ExecuteOnMainThread.Count > 0)
+            {
+                ExecuteOnMainThread.Dequeue()();
+            }
         }
         // Refreshes the timers about once per second rather than every frame.
         if (Time.time > timeCheck + 1f)
@@ -771,11 +775,14 @@ public class SpinController : MonoBehaviour
     /// </summary>
     public void callsuccesswatchvideotospin()
     {
-        ExecuteOnMainThread.Enqueue(() => {
-            StStorageLocal.SetTimeWatchSpin(System.DateTime.Now);
-            isBonusSpin = false;
-            isEnbleFree = true;
-            CountFreeSpin += 1;
-        });
+        lock (ExecuteOnMainThread)
+        {
+            ExecuteOnMainThread.Enqueue(() => {
+                StStorageLocal.SetTimeWatchSpin(System.DateTime.Now);
+                isBonusSpin = false;
+                isEnbleFree = true;
+                CountFreeSpin += 1;
+            });
+        }
     }
 }
