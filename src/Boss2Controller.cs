@@ -577,7 +577,7 @@ public class Boss2Controller : BossController
             }
 
         }
-        else if (curentBoss.HealthPoint / curentBoss.MaxHealthPoint > 0.3f && curentBoss.HealthPoint / curentBoss.MaxHealthPoint < 0.6f)
+        else if (curentBoss.HealthPoint / curentBoss.MaxHealthPoint > 0.3f && curentBoss.HealthPoint / curentBoss.MaxHealthPoint <= 0.6f)
         {
             if (TimeCurrentTurn + TimeNextTurn < Time.time)
             {

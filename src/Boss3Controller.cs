@@ -275,7 +275,7 @@ public class Boss3Controller : BossController
                 tgRan = Random.Range(0, CreateCreepLv1.Count);
                 StartCreate(CreateCreepLv1[tgRan].GetComponent<Boss3CreateController>().current);
             }
-            else if (curentBoss.HealthPoint / curentBoss.MaxHealthPoint > 0.3 && curentBoss.HealthPoint / curentBoss.MaxHealthPoint < 0.6)
+            else if (curentBoss.HealthPoint / curentBoss.MaxHealthPoint > 0.3 && curentBoss.HealthPoint / curentBoss.MaxHealthPoint <= 0.6)
             {
                 tgRan = Random.Range(0, CreateCreepLv2.Count);
                 StartCreate(CreateCreepLv2[tgRan].GetComponent<Boss3CreateController>().current);
@@ -780,6 +780,7 @@ public class Boss3Controller : BossController
         currentCreate.TimeWaitNext = current.TimeWaitNext;
         currentCreate.Creep = current.Creep;
         currentCreate.CountCreep = current.CountCreep;
+        currentCreate.TimeBetweenCreeps = current.TimeBetweenCreeps;
         isRunCreate = true;
         timeRunTele = Time.time;
         BossGO.transform.GetChild(3).transform.position = positionVoi3Start;
@@ -1120,7 +1121,7 @@ public class Boss3Controller : BossController
                             break;
                     }
                 }
-                else if (curentBoss.HealthPoint / curentBoss.MaxHealthPoint > 0.3 && curentBoss.HealthPoint / curentBoss.MaxHealthPoint < 0.6)
+                else if (curentBoss.HealthPoint / curentBoss.MaxHealthPoint > 0.3 && curentBoss.HealthPoint / curentBoss.MaxHealthPoint <= 0.6)
                 {
                     TimeCurrentTurn = Time.time;
                     currentBoss3 = ReturnIndexBoss3(50);
@@ -1445,6 +1446,8 @@ public class Boss3Controller : BossController
             LaserVoi2.SetActive(false);
             LaserVoi1.SetActive(false);
             LaserVoi3.SetActive(false);
+            // A part still charging never fires now.
+            isRunlazer = isRunlazerVoi1 = isRunlazerVoi2 = isRunlazerVoi3 = false;
             ((GameController)GameController.instance).IsShield = true;
 
             for (int i = 0; i < GameManager.DataDaiLyTask.ListTaskActive.Count; i++)

@@ -17,7 +17,7 @@ public class Boss3CreateSkill
     public float TimeTuStart = 1.4f;
     /// <summary>
     /// Seconds between two creeps of a wave. Boss3Controller reads it from its own copy of the
-    /// skill, which does not copy this field, so this default is the spacing used.
+    /// skill.
     /// </summary>
     public float TimeBetweenCreeps = 0.5f;
 }

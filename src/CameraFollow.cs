@@ -2,7 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Follows Target within a box, moves z back with height, and adds a timed random shake.
+/// Follows Target, offset by TargetBoss, within a box, moves z back with height, and adds a timed
+/// random shake.
 /// </summary>
 public class CameraFollow : MonoBehaviour
 {
@@ -51,48 +52,49 @@ public class CameraFollow : MonoBehaviour
         if(!!Target)
         {
 			Vector3 posNoZ = transform.position;
-            Target.transform.position = Target.transform.position + TargetBoss.transform.position;
+            // The point followed is Target offset by TargetBoss; Target itself stays where it is.
+            Vector3 tgPos = Target.transform.position + TargetBoss.transform.position;
             Vector3 velocity = new Vector3();
-            posNoZ.z = Target.transform.position.z;
+            posNoZ.z = tgPos.z;
             // x is held between MaxRightPos and MaxLeftPos (Left is the larger value), and y
             // between MaxBotPos and MaxTopPos.
-            if (Target.transform.position.y < MaxBotPos)
+            if (tgPos.y < MaxBotPos)
             {
-                if (Target.transform.position.x > MaxLeftPos)
+                if (tgPos.x > MaxLeftPos)
                 {
-                    velocity = new Vector3(MaxLeftPos, MaxBotPos, Target.transform.position.z) - posNoZ;
+                    velocity = new Vector3(MaxLeftPos, MaxBotPos, tgPos.z) - posNoZ;
                 }
-                else if (Target.transform.position.x < MaxRightPos)
+                else if (tgPos.x < MaxRightPos)
                 {
-                    velocity = new Vector3(MaxRightPos, MaxBotPos, Target.transform.position.z) - posNoZ;
+                    velocity = new Vector3(MaxRightPos, MaxBotPos, tgPos.z) - posNoZ;
                 }
                 else
-                    velocity = new Vector3(Target.transform.position.x, MaxBotPos, Target.transform.position.z) - posNoZ;
+                    velocity = new Vector3(tgPos.x, MaxBotPos, tgPos.z) - posNoZ;
             }
-            else if (Target.transform.position.y > MaxTopPos)
+            else if (tgPos.y > MaxTopPos)
             {
-                velocity = new Vector3(Target.transform.position.x, MaxTopPos, Target.transform.position.z) - posNoZ;
-                if (Target.transform.position.x > MaxLeftPos)
+                velocity = new Vector3(tgPos.x, MaxTopPos, tgPos.z) - posNoZ;
+                if (tgPos.x > MaxLeftPos)
                 {
-                    velocity = new Vector3(MaxLeftPos, MaxTopPos, Target.transform.position.z) - posNoZ;
+                    velocity = new Vector3(MaxLeftPos, MaxTopPos, tgPos.z) - posNoZ;
                 }
-                else if (Target.transform.position.x < MaxRightPos)
+                else if (tgPos.x < MaxRightPos)
                 {
-                    velocity = new Vector3(MaxRightPos, MaxTopPos, Target.transform.position.z) - posNoZ;
+                    velocity = new Vector3(MaxRightPos, MaxTopPos, tgPos.z) - posNoZ;
                 }
-                else velocity = new Vector3(Target.transform.position.x, MaxTopPos, Target.transform.position.z) - posNoZ;
+                else velocity = new Vector3(tgPos.x, MaxTopPos, tgPos.z) - posNoZ;
 
             }
-            else if (Target.transform.position.x > MaxLeftPos)
+            else if (tgPos.x > MaxLeftPos)
             {
-                velocity = new Vector3(MaxLeftPos, Target.transform.position.y, Target.transform.position.z) - posNoZ;
+                velocity = new Vector3(MaxLeftPos, tgPos.y, tgPos.z) - posNoZ;
             }
-            else if (Target.transform.position.x < MaxRightPos)
+            else if (tgPos.x < MaxRightPos)
             {
-                velocity = new Vector3(MaxRightPos, Target.transform.position.y, Target.transform.position.z) - posNoZ;
+                velocity = new Vector3(MaxRightPos, tgPos.y, tgPos.z) - posNoZ;
             }
             else
-                velocity = Target.transform.position - posNoZ;
+                velocity = tgPos - posNoZ;
             // Speed is ten times the distance left: 2 units away moves at 20 units per second.
             interpVelocity = velocity.magnitude * 10f;
 			targetPos = transform.position + (velocity.normalized * interpVelocity * Time.deltaTime);

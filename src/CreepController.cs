@@ -215,9 +215,9 @@ public class CreepController : MonoBehaviour, IMonsterStun
     }
     void HealingMonster()
     {
-        // Healing only starts TimeSkipHealing seconds after the last hit, and never on a dead or
-        // full-health minion.
-        if(Time.time> timeLasteHitDame+currentM.TimeSkipHealing&&currentM.HealthPoint>0&& currentM.HealthPoint< currentM.MaxHealthPoint)
+        // Healing only starts TimeSkipHealing seconds after the last hit, and never on a dead,
+        // exploding or full-health minion.
+        if(Time.time> timeLasteHitDame+currentM.TimeSkipHealing&&currentM.HealthPoint>0&& currentM.HealthPoint< currentM.MaxHealthPoint&&!isExp)
         {
             // PercentHealing is percent of max per second, e.g. 100 max at 5 percent heals 5 per
             // second.

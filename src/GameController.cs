@@ -470,8 +470,8 @@ public class GameController : MonoBehaviour {
 			TimeMonster = (currentWave.TimeMinWave + currentWave.TimeMaxWave)/2;
 			if (TimeMonster == 0)
 			{
-				// The fallback always uses wave 0's TimeNextWave, not the current wave's.
-				TimeMonster = currentMap.ListWave[0].TimeNextWave;
+				// The fallback is the current wave's TimeNextWave.
+				TimeMonster = currentWave.TimeNextWave;
 			}
 			UIPlayController.instance.ShowValueCountCreepChange();
 
@@ -691,9 +691,9 @@ public class GameController : MonoBehaviour {
 	IEnumerator delayCreateMonsterAgain()
 	{
 		yield return new WaitForSeconds(2);
-		// Starts a new enumerator instead of the stored one, so StopCreateM cannot halt a wave
-		// loop started here.
-		StartCoroutine(CreateMonterWareNew());
+		// Starts a new enumerator and stores it, so StopCreateM halts this wave loop too.
+		CreateMonterWareNewIEn = CreateMonterWareNew();
+		StartCoroutine(CreateMonterWareNewIEn);
 	}
 
 	public void instaneMonsterForLv1(int idtransIns, int islast, int idmonster)

@@ -64,7 +64,7 @@ public class LaserBasic : MonoBehaviour
             // the rotated one.
             laserLineRender.SetPosition(1, Quaternion.Euler(PlayerController.instance.Laser.transform.rotation.eulerAngles) * new Vector3(25, 0f, 0f));
             laserLineRender.SetPosition(1, new Vector2(25, 0));
-            PaticalHit.transform.position = (Quaternion.Euler(PlayerController.instance.Laser.transform.rotation.eulerAngles) * new Vector3(25, 0f, 0f));
+            PaticalHit.transform.position = transform.position + (Quaternion.Euler(PlayerController.instance.Laser.transform.rotation.eulerAngles) * new Vector3(25, 0f, 0f));
             laserTextureXScale = startLaserTextureXScale * 25;
             laserLineRender.material.mainTextureScale = new Vector2(laserTextureXScale, 1f);
         }

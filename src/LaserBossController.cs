@@ -53,12 +53,11 @@ public class LaserBossController : MonoBehaviour
         else
         {
             laserLineRender.SetPosition(1, new Vector2(25, 0));
-            // With nothing hit, the hit effects are placed 25 units along the player's Laser
-            // rotation from the world origin, not from this transform.
-            PaticalHit.transform.position = Quaternion.Euler(PlayerController.instance.Laser.transform.rotation.eulerAngles) * new Vector3(25, 0, 0);
+            // With nothing hit, the hit effects are placed at the beam's end, 25 units along it.
+            PaticalHit.transform.position = transform.position + transform.right * 25;
             for (int i = 0; i < ListPaticalBlock.Count; i++)
             {
-                ListPaticalBlock[i].transform.position = Quaternion.Euler(PlayerController.instance.Laser.transform.rotation.eulerAngles) * new Vector3(25, 0, 0); ;
+                ListPaticalBlock[i].transform.position = transform.position + transform.right * 25;
             }
             laserTextureXScale = startLaserTextureXScale * 25;
             laserLineRender.material.mainTextureScale = new Vector2(laserTextureXScale, 1);

@@ -46,7 +46,7 @@ public class LaserController : MonoBehaviour
         startLaserTextureXScale = laserLineRender.material.mainTextureScale.x;
         if (ArcLaser != null)
         {
-            laserLineRender.positionCount = numberPointSegments;
+            ArcLaser.positionCount = numberPointSegments;
             ArcLaser.sortingLayerName = sortLayer;
             ArcLaser.sortingOrder = sortOrder;
         }
@@ -99,10 +99,11 @@ public class LaserController : MonoBehaviour
                 laserArcSegments = startLaserSegmentLength;
                 SetLaserArcVertices(0, false);
             }
-            PaticalHit.transform.position = (Quaternion.Euler(PlayerController.instance.Laser.transform.rotation.eulerAngles) * new Vector3(25, 0f, 0f));
+            // The hit effects go to the beam's end, 25 units from the laser.
+            PaticalHit.transform.position = transform.position + (Quaternion.Euler(PlayerController.instance.Laser.transform.rotation.eulerAngles) * new Vector3(25, 0f, 0f));
             for (int i = 0; i < ListPaticalBlock.Count; i++)
             {
-                ListPaticalBlock[i].transform.position = (Quaternion.Euler(PlayerController.instance.Laser.transform.rotation.eulerAngles) * new Vector3(25, 0f, 0f));
+                ListPaticalBlock[i].transform.position = transform.position + (Quaternion.Euler(PlayerController.instance.Laser.transform.rotation.eulerAngles) * new Vector3(25, 0f, 0f));
             }
             laserTextureXScale = startLaserTextureXScale * 25;
             laserLineRender.material.mainTextureScale = new Vector2(laserTextureXScale, 1f);
@@ -168,7 +169,8 @@ public class LaserController : MonoBehaviour
             // If laserArcMaxYDown is greater than laserArcMaxYUp, Mathf.Clamp does not give a real
             // range.
             float clampedY = Mathf.Clamp(y, laserArcMaxYDown, laserArcMaxYUp);
-            Vector2 point = new Vector2(i * 1.2f, clampedY);
+            // With a hit, no point lies past the hit distance, so the arc does not overshoot it.
+            Vector2 point = new Vector2(useHitPoint ? Mathf.Min(i * 1.2f, distancePoint) : i * 1.2f, clampedY);
 
             // When there is a hit, the last point is pinned to the hit distance so the arc ends on
             // the target.

@@ -1374,9 +1374,9 @@ public class MonterController : MonoBehaviour, IMonsterStun
         float x = UnityEngine.Random.Range(-13f, 13f);
         potisionEnd = new Vector3(x, y, transform.position.z);
         isRunRight = PlaceMonsster.First;
-        // potisionStart has not been assigned at this point, so this compares the default (0,0,0)
-        // with the first random end point.
-        if(potisionStart.x>= potisionEnd.x)
+        // The spawn flipped a monster left of the player to face right, so its scale is negated
+        // back here.
+        if(transform.position.x >= GameController.instance.currentPlayerGO.transform.position.x)
         {
             // localScaleDefault is the left-facing scale. The patrol code negates its x whenever
             // the next point lies to the right.
@@ -1990,7 +1990,7 @@ public class MonterController : MonoBehaviour, IMonsterStun
     }
     void OnEXP(bool isaddGold)
     {
-        // isEXp is never cleared in the code shown, including by MonsterRestart.
+        // isEXp is cleared at a kamikaze's start and by MonsterRestart.
         if (!isEXp)
         {
             isEXp = true;
@@ -2130,10 +2130,10 @@ public class MonterController : MonoBehaviour, IMonsterStun
         if (e.Data.Name == "in")
         {
             // The sprite is flipped in x as it teleports, so it faces the player from the new
-            // side. The third component here is read from position.z, not from localScale.z.
+            // side.
             transform.localScale = new Vector3(-transform.localScale.x,
                 transform.localScale.y,
-                transform.position.z);
+                transform.localScale.z);
 
             if (PotisionLast.x > -0.5f)
             {
@@ -2225,17 +2225,25 @@ public class MonterController : MonoBehaviour, IMonsterStun
     }
 
     /// <summary>
-    /// Reuses a disabled monster with a new start point and target. The stats in currentM are not
-    /// reloaded, and Level is not applied.
+    /// Reuses a disabled monster with a new start point and target. The stats in currentM are
+    /// reloaded at Level from the map's data for its ID.
     /// </summary>
     public void MonsterRestart(int Level, Vector3 startTran, Vector3 tagetTran)
     {
         gameObject.transform.position = startTran;
+        LevelMonster = Level;
+        currentM = SaveGetJsonDataFromLocalStorege.ReturnMonsterLevel(GameController.instance.ListDataMonsterInmap.Find(d => d.ID == IdMonster), Level);
+        // Facing is set from the scale's size, not toggled, so a scale flipped by an earlier use
+        // does not carry over: mirrored left of the player, as spawned, unmirrored right of him.
         if (gameObject.transform.position.x < GameController.instance.currentPlayerGO.transform.position.x)
         {
-            // The flip is relative to the current scale, so a reused monster can be flipped again
-            // from an already flipped state.
-            gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x * -1,
+            gameObject.transform.localScale = new Vector3(-Mathf.Abs(gameObject.transform.localScale.x),
+                gameObject.transform.localScale.y,
+                gameObject.transform.localScale.z);
+        }
+        else
+        {
+            gameObject.transform.localScale = new Vector3(Mathf.Abs(gameObject.transform.localScale.x),
                 gameObject.transform.localScale.y,
                 gameObject.transform.localScale.z);
         }
@@ -2263,7 +2271,8 @@ public class MonterController : MonoBehaviour, IMonsterStun
         timeAttack = -currentM.AttackSpeed;
         timeStartStun = 0; timeStunAmin = 0;
         // A reused monster starts in idle. OnBegin isn't called again and isendbegin keeps its old
-        // value. isAttacked, isStunBlock, isCombo and isADdCombo are not reset here.
+        // value.
+        isAttacked = isStunBlock = isCombo = isADdCombo = isEXp = false;
         OnIdle();
 
         // TimeSlowMotion is reset after OnIdle, so the idle animation's speed keeps the old value

@@ -119,6 +119,8 @@ public class UIPlayController : MonoBehaviour {
     private float TimeStarSaveMe;
 
     private bool isRunSvame;
+
+    private Coroutine runWaitForRealTime;
     /// <summary>
     /// Length of the revive offer in seconds. It drives both the countdown text and the slider
     /// fill.
@@ -137,7 +139,7 @@ public class UIPlayController : MonoBehaviour {
 
     /// <summary>
     /// Ad callbacks are queued here and run in Update, so they touch Unity objects from the main
-    /// thread.
+    /// thread. The queue is locked on both sides, since the callbacks may come from another thread.
     /// </summary>
     public Queue<System.Action> ExecuteOnMainThread = new Queue<System.Action>();
     void Start()
@@ -173,9 +175,12 @@ public class UIPlayController : MonoBehaviour {
     {
         // Drain every pending callback before the rest of the frame logic, so a reward applied
         // this frame is seen by the checks below.
-        while (ExecuteOnMainThread.Count > 0)
+        lock (ExecuteOnMainThread)
         {
-            ExecuteOnMainThread.Dequeue().Invoke();
+            while (ExecuteOnMainThread.Count > 0)
+            {
+                ExecuteOnMainThread.Dequeue().Invoke();
+            }
         }
         // Revive countdown. The timeout, text and fill use realtimeSinceStartup because the panel
         // pauses the game with timeScale 0.
@@ -184,7 +189,7 @@ public class UIPlayController : MonoBehaviour {
             // Once TimeSkipSaveme real seconds have passed, fall through to the lose screen.
             if (Time.realtimeSinceStartup - TimeStarSaveMe >= TimeSkipSaveme)
             {
-                StartCoroutine(WaitForRealTime());
+                runWaitForRealTime = StartCoroutine(WaitForRealTime());
             }
             // For example, opened at 100.0s and now 102.3s gives 6 - 2.3 = 3.7. That shows ": 03"
             // and a fill of about 0.62. The text always prefixes "0".
@@ -969,7 +974,7 @@ public class UIPlayController : MonoBehaviour {
     public void callsuccessx2golds()
     {
         // Queued because the ad reward callback may not run on the main thread. Update runs it.
-        ExecuteOnMainThread.Enqueue(() =>
+        lock (ExecuteOnMainThread) ExecuteOnMainThread.Enqueue(() =>
         {
             SoundController.instance.PlayRandomSfx(SoundController.instance.soundAddGold);
             for (int i = 0; i < GameManager.gameInfo.ListMap.ListAllMap.Count; i++)
@@ -1014,7 +1019,9 @@ public class UIPlayController : MonoBehaviour {
             Time.timeScale = 1;
             // Clearing isRunSvame stops Update from running the timeout path.
             isRunSvame = false;
-            StopCoroutine(WaitForRealTime());
+            // Stops the timeout already running, if any, so it shows no lose screen after the
+            // revival.
+            if (runWaitForRealTime != null) StopCoroutine(runWaitForRealTime);
             Canvas.SetActive(false);
             PanelPause.SetActive(false);
             PanelLose.SetActive(false);
@@ -1060,11 +1067,11 @@ public class UIPlayController : MonoBehaviour {
     {
         // Same revival as the gold option but without the cost. It is queued because it comes from
         // the ad callback.
-        ExecuteOnMainThread.Enqueue(() =>
+        lock (ExecuteOnMainThread) ExecuteOnMainThread.Enqueue(() =>
         {
             Time.timeScale = 1;
             isRunSvame = false;
-            StopCoroutine(WaitForRealTime());
+            if (runWaitForRealTime != null) StopCoroutine(runWaitForRealTime);
             Canvas.SetActive(false);
             PanelPause.SetActive(false);
             PanelLose.SetActive(false);

@@ -126,6 +126,11 @@ public class BossTests : GameTest
         Until(() => Ui.PanelBoss.activeSelf, null, 20);
         Assert.False(Ui.PanelBossWarning.activeSelf);
         Assert.InRange(b.BossGO.transform.position.x, -0.3f, 0.3f);
+        // The camera goes to its target raised toward the boss; the target itself stays put.
+        Play("wait 0.5");
+        Assert.Equal(new Vector3(0, 1), CameraFollow.Target.transform.position);
+        float aimY = 1 + CameraFollow.TargetBoss.transform.position.y;
+        Assert.InRange(CameraFollow.instance.transform.position.y, aimY - 0.3f, aimY + 0.3f);
         Until(() => b.curentBoss.HealthPoint < 2500, () => Enemy() ?? b.BoxHit, 30);
         Assert.Equal(b.curentBoss.HealthPoint / b.curentBoss.MaxHealthPoint, Ui.slideBoss.fillAmount, 3);
         Until(() => b.curentBoss.HealthPoint <= 0, () => Enemy() ?? b.BoxHit, 60);
@@ -229,6 +234,20 @@ public class BossTests : GameTest
         var b = MeetBoss<Boss3Controller>();
         Until(() => { b.curentBoss.HealthPoint = health * b.curentBoss.MaxHealthPoint; return b.isLaserAction; }, Enemy, 120, 0.1f);
         Assert.Equal(turrets, new[] { b.isLaserVoi1Action, b.isLaserVoi2Action, b.isLaserVoi3Action }.Count(x => x));
+    }
+
+    // Shot dead while a turret charges, the boss fires none of its parts afterwards.
+    [Fact]
+    public void Boss3_DyingWhileATurretChargesFiresNoBeam()
+    {
+        OpenBossMap(29);
+        var b = MeetBoss<Boss3Controller>();
+        Until(() => b.isLaserVoi1Action || b.isLaserVoi2Action || b.isLaserVoi3Action, Enemy, 120, 0.1f);
+        b.curentBoss.HealthPoint = 1;
+        Until(() => b.curentBoss.HealthPoint <= 0, () => b.BoxHitBody, 2, 1 / 60f);
+        var beams = new[] { b.TranEFLasserVoi1, b.TranEFLasserVoi2, b.TranEFLasserVoi3 }.Select(t => t.transform.GetChild(0).gameObject);
+        float end = Time.time + 4;
+        Until(() => { Assert.DoesNotContain(beams, g => g.activeSelf); return Time.time > end; }, null, 10, 1 / 60f);
     }
 
     // ---------- 4. Creeps ----------

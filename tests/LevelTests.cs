@@ -353,6 +353,23 @@ public class LevelTests : GameTest
         Assert.Equal(2150f, Saved.Gold);
     }
 
+    // The waves that come again after a revive stop at the next death as the first ones did: a death
+    // just after a wave's first monster brings none of the wave's others before the lose panel.
+    [Fact]
+    public void TheNextDeathAfterAReviveStopsTheWavesThatCameAgain()
+    {
+        Level(2);
+        Until(() => On("PanelVideoToReBorn"));
+        Play("tap BtnReviveVideo");
+        Stats.HealthingPercent = 0;
+        int made = EngineHost.FindAll<MonterController>(true).Count;
+        Until(() => EngineHost.FindAll<MonterController>(true).Count > made && Stats.StatusPlayer == StatusPlayer.EnableAttack, 10f);
+        made = EngineHost.FindAll<MonterController>(true).Count;
+        Hero.TakeDamageforPlayer(Stats.HealthPoint);
+        Until(() => On("PanelLose"), 4f);
+        Assert.Equal(made, EngineHost.FindAll<MonterController>(true).Count);
+    }
+
     [Fact]
     public void LosePanelCountsUpTheMapAndThePointsWhileTimeIsStopped()
     {
