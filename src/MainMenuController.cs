@@ -119,7 +119,8 @@ public class MainMenuController : MonoBehaviour
 
     /// <summary>
     /// Callbacks from the ad and purchase handlers are queued here and run in Update, so reward
-    /// code touches Unity objects only from the main thread.
+    /// code touches Unity objects only from the main thread. The queue is locked on both sides,
+    /// since the handlers may call back from another thread.
     /// </summary>
     public System.Collections.Generic.Queue<System.Action> ExecuteOnMainThread = new System.Collections.Generic.Queue<System.Action>();
 
@@ -231,9 +232,12 @@ public class MainMenuController : MonoBehaviour
     {
         // Drains every queued callback in the same frame; a callback enqueued while draining also
         // runs before the loop ends.
-        while (ExecuteOnMainThread.Count > 0)
+        lock (ExecuteOnMainThread)
         {
-           ExecuteOnMainThread.Dequeue().Invoke();
+            while (ExecuteOnMainThread.Count > 0)
+            {
+               ExecuteOnMainThread.Dequeue().Invoke();
+            }
         }
         CheckNotifi();
         if (Input.GetKeyUp(KeyCode.Escape))
@@ -1115,7 +1119,7 @@ public class MainMenuController : MonoBehaviour
     /// </summary>
     public void callsuccessbuycoins()
     {
-        ExecuteOnMainThread.Enqueue(() =>
+        lock (ExecuteOnMainThread) ExecuteOnMainThread.Enqueue(() =>
         {
             SoundController.instance.PlayRandomSfx(SoundController.instance.btnClickIn);
             GameManager.gameInfo.Gold += 300;
@@ -1314,7 +1318,7 @@ public class MainMenuController : MonoBehaviour
     /// </summary>
     public void callsuccessbuycharacter()
     {
-        ExecuteOnMainThread.Enqueue(() =>
+        lock (ExecuteOnMainThread) ExecuteOnMainThread.Enqueue(() =>
         {
             SoundController.instance.PlayRandomSfx(SoundController.instance.soundUnLockHero);
             CharaterHave chapHave = new CharaterHave();
