@@ -442,10 +442,10 @@ public class MainMenuController : MonoBehaviour
     /// </summary>
     public void CheckDailyBonus(bool isFirtLoad)
     {
-        System.DateTime timeValue2 = StStorageLocal.GetTimeDailyBonus();
+        System.DateTime lastClaimTime = StStorageLocal.GetTimeDailyBonus();
         int value = StStorageLocal.GetValueDailyBonus();
         DateTime time = DateTime.Now;
-        TimeSpan oDate = time.Subtract(timeValue2);
+        TimeSpan elapsed = time.Subtract(lastClaimTime);
         // Example: value 3 claimed 30 hours ago gives Days == 1, so day index 3 is offered; 50
         // hours ago gives Days == 2 and day 0 is offered.
         switch (value)
@@ -456,103 +456,103 @@ public class MainMenuController : MonoBehaviour
                 LoadDailyBonus(0, false);
                 break;
             case 1:
-                if (oDate.Days == 0)
+                if (elapsed.Days == 0)
                 {
                     if (!isFirtLoad)
                     {
                         LoadDailyBonus(0, true);
                     }
                 }
-                else if (oDate.Days == 1)
+                else if (elapsed.Days == 1)
                 {
                     LoadDailyBonus(1, false);
                 }
-                else if (oDate.Days >= 2)
+                else if (elapsed.Days >= 2)
                 {
                     LoadDailyBonus(0, false);
                 }
                 break;
             case 2:
-                if (oDate.Days == 0)
+                if (elapsed.Days == 0)
                 {
                     if (!isFirtLoad)
                     {
                         LoadDailyBonus(1, true);
                     }
                 }
-                else if (oDate.Days == 1)
+                else if (elapsed.Days == 1)
                 {
                     LoadDailyBonus(2, false);
                 }
-                else if (oDate.Days >= 2)
+                else if (elapsed.Days >= 2)
                 {
                     LoadDailyBonus(0, false);
                 }
                 break;
             case 3:
-                if (oDate.Days == 0)
+                if (elapsed.Days == 0)
                 {
                     if (!isFirtLoad)
                     {
                         LoadDailyBonus(2, true);
                     }
                 }
-                else if (oDate.Days == 1)
+                else if (elapsed.Days == 1)
                 {
                     LoadDailyBonus(3, false);
                 }
-                else if (oDate.Days >= 2)
+                else if (elapsed.Days >= 2)
                 {
                     LoadDailyBonus(0, false);
                 }
                 break;
             case 4:
-                if (oDate.Days == 0)
+                if (elapsed.Days == 0)
                 {
                     if (!isFirtLoad)
                     {
                         LoadDailyBonus(3, true);
                     }
                 }
-                else if (oDate.Days == 1)
+                else if (elapsed.Days == 1)
                 {
                     LoadDailyBonus(4, false);
                 }
-                else if (oDate.Days >= 2)
+                else if (elapsed.Days >= 2)
                 {
                     LoadDailyBonus(0, false);
                 }
                 break;
             case 5:
-                if (oDate.Days == 0)
+                if (elapsed.Days == 0)
                 {
                     if (!isFirtLoad)
                     {
                         LoadDailyBonus(4, true);
                     }
                 }
-                else if (oDate.Days == 1)
+                else if (elapsed.Days == 1)
                 {
                     LoadDailyBonus(5, false);
                 }
-                else if (oDate.Days >= 2)
+                else if (elapsed.Days >= 2)
                 {
                     LoadDailyBonus(0, false);
                 }
                 break;
             case 6:
-                if (oDate.Days == 0)
+                if (elapsed.Days == 0)
                 {
                     if (!isFirtLoad)
                     {
                         LoadDailyBonus(5, true);
                     }
                 }
-                else if (oDate.Days == 1)
+                else if (elapsed.Days == 1)
                 {
                     LoadDailyBonus(6, false);
                 }
-                else if (oDate.Days >= 2)
+                else if (elapsed.Days >= 2)
                 {
                     LoadDailyBonus(0, false);
                 }
