@@ -941,41 +941,41 @@ public class MainMenuController : MonoBehaviour
     /// <summary>
     /// iTween value callback: receives the animated value each frame and shows it truncated to int.
     /// </summary>
-    void ChangeValueHPMAX(float a)
+    void ChangeValueHPMAX(float value)
     {
-        txtHpCharacter.text = "<color=#BFBFBFFF>" + Resource.HP + ": </color>" + "<color=#D00BF0FF>" + (int)a + "</color>";
+        txtHpCharacter.text = "<color=#BFBFBFFF>" + Resource.HP + ": </color>" + "<color=#D00BF0FF>" + (int)value + "</color>";
     }
-    void ChangeValueATKMAX(float a)
+    void ChangeValueATKMAX(float value)
     {
-        txtDamageCharacter.text = "<color=#BFBFBFFF>" + Resource.ATK + ": </color>" + "<color=#D00BF0FF>" + (int)a + "</color>";
+        txtDamageCharacter.text = "<color=#BFBFBFFF>" + Resource.ATK + ": </color>" + "<color=#D00BF0FF>" + (int)value + "</color>";
     }
-    void ChangeValueATKSPMAX(float a)
+    void ChangeValueATKSPMAX(float value)
     {
-        txtSkillCharacter.text = "<color=#BFBFBFFF>" + Resource.SPATK + ": </color>" + "<color=#D00BF0FF>" + (int)a + "</color>";
+        txtSkillCharacter.text = "<color=#BFBFBFFF>" + Resource.SPATK + ": </color>" + "<color=#D00BF0FF>" + (int)value + "</color>";
     }
-    void ChangeValueEnergyMAX(float a)
+    void ChangeValueEnergyMAX(float value)
     {
-        txtEnergy.text = "<color=#BFBFBFFF>" + Resource.ENERGY + ": </color>" + "<color=#D00BF0FF>" + (int)a + "</color>";
+        txtEnergy.text = "<color=#BFBFBFFF>" + Resource.ENERGY + ": </color>" + "<color=#D00BF0FF>" + (int)value + "</color>";
     }
 
     /// <summary>
     /// Recomputes the gain against the animated value, so the "(+n)" shrinks as the stat counts up.
     /// </summary>
-    void ChangeValueHP(float a)
+    void ChangeValueHP(float value)
     {
-        txtHpCharacter.text = "<color=#BFBFBFFF>" + Resource.HP + ": </color>" + ((int)a).ToString() + " <size=25><color=#44D200FF>(+" + (int)(charFirst.MaxHealthPoint - (int)a) + ")</color></size>";
+        txtHpCharacter.text = "<color=#BFBFBFFF>" + Resource.HP + ": </color>" + ((int)value).ToString() + " <size=25><color=#44D200FF>(+" + (int)(charFirst.MaxHealthPoint - (int)value) + ")</color></size>";
     }
-    void ChangeValueATK(float a)
+    void ChangeValueATK(float value)
     {
-        txtDamageCharacter.text = "<color=#BFBFBFFF>" + Resource.ATK + ": </color>" + ((int)a).ToString() + " <size=25><color=#44D200FF>(+" + (int)(charFirst.DameOnSeconds - (int)a) + ")</color></size>";
+        txtDamageCharacter.text = "<color=#BFBFBFFF>" + Resource.ATK + ": </color>" + ((int)value).ToString() + " <size=25><color=#44D200FF>(+" + (int)(charFirst.DameOnSeconds - (int)value) + ")</color></size>";
     }
-    void ChangeValueATKSP(float a)
+    void ChangeValueATKSP(float value)
     {
-        txtSkillCharacter.text = "<color=#BFBFBFFF>" + Resource.SPATK + ": </color>" + ((int)a).ToString() + " <size=25><color=#44D200FF>(+" + (int)(charFirst.DameDurationSkillOnSeconds - (int)a) + ")</color></size>";
+        txtSkillCharacter.text = "<color=#BFBFBFFF>" + Resource.SPATK + ": </color>" + ((int)value).ToString() + " <size=25><color=#44D200FF>(+" + (int)(charFirst.DameDurationSkillOnSeconds - (int)value) + ")</color></size>";
     }
-    void ChangeValueEnergy(float a)
+    void ChangeValueEnergy(float value)
     {
-        txtEnergy.text = "<color=#BFBFBFFF>" + Resource.ENERGY + ": </color>" + ((int)a).ToString() + " <size=25><color=#44D200FF>(+" + (int)(charFirst.MaxMagicPoint - (int)a) + ")</color></size>";
+        txtEnergy.text = "<color=#BFBFBFFF>" + Resource.ENERGY + ": </color>" + ((int)value).ToString() + " <size=25><color=#44D200FF>(+" + (int)(charFirst.MaxMagicPoint - (int)value) + ")</color></size>";
     }
 
     /// <summary>
