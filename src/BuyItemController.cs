@@ -332,9 +332,9 @@ public class BuyItemController : MonoBehaviour
         }
     }
 
-    void Scale(float a)
+    void Scale(float scale)
     {
-        ListItem[CurrentItem].transform.GetChild(5).transform.localScale = new Vector3(a, a, a);
+        ListItem[CurrentItem].transform.GetChild(5).transform.localScale = new Vector3(scale, scale, scale);
     }
 
     void Unscale()

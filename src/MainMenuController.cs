@@ -1841,9 +1841,9 @@ public class MainMenuController : MonoBehaviour
     {
         PanelStarCollect.SetActive(true);
     }
-    void Scale(float a)
+    void Scale(float scale)
     {
-        ListItemDailyBonus[CurrentItem].transform.GetChild(4).GetChild(1).localScale = new Vector3(a, a, a);
+        ListItemDailyBonus[CurrentItem].transform.GetChild(4).GetChild(1).localScale = new Vector3(scale, scale, scale);
     }
     /// <summary>
     /// Second half of the pop: returns to scale 1 over 0.2 seconds.
