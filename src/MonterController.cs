@@ -89,7 +89,7 @@ public class MonterController : MonoBehaviour, IMonsterStun
     #endregion
 
     #region Shooting Monster Setting
-    float timetg;
+    float timeSinceAttack;
     Vector3 potisionStart, potisionEnd;
     PlaceMonsster isRunRight;
     Vector3 localScaleDefault;
@@ -1860,7 +1860,7 @@ public class MonterController : MonoBehaviour, IMonsterStun
         {
             // Stores the time elapsed since the last attack. The "out" event uses it to rebuild
             // timeAttack once the teleport is over.
-            timetg = Time.time - timeAttack;
+            timeSinceAttack = Time.time - timeAttack;
             currentM.Status = StatusMonster.In;//Khoi gia tri monster dau game
             currentAmin.state.SetAnimation(0, "in", false);
             // SetAnimation is called twice, and the second call's track entry is the one kept and
@@ -2173,11 +2173,11 @@ public class MonterController : MonoBehaviour, IMonsterStun
             OnIdle();
             FillHeath.SetActive(true);
             IsEndJump = true;
-            // Restores the attack clock so the time spent teleporting doesn't count. timetg holds
+            // Restores the attack clock so the time spent teleporting doesn't count. timeSinceAttack holds
             // how far into the cooldown the monster was when OnIn ran. For example, if it jumped
             // 0.3 s after its last attack, the next attack is due 0.3 s less than a full
             // AttackSpeed from now.
-            timeAttack = Time.time - timetg;
+            timeAttack = Time.time - timeSinceAttack;
             // Clears the wait flag so the next Update re-checks the cooldown against the restored
             // timeAttack.
             isAttackWWait = false;
