@@ -1678,14 +1678,14 @@ public class MonterController : MonoBehaviour, IMonsterStun
         // This is the fraction of HP lost, not HP left. For example, with max 400 and 300 HP it
         // gives 0.25. The shader's _Fill value takes this fraction, and full health (0 or less)
         // hides the first child.
-        float currentHp = (currentM.MaxHealthPoint - currentM.HealthPoint) / currentM.MaxHealthPoint;
-        if(currentHp <= 0)
+        float fillAmount = (currentM.MaxHealthPoint - currentM.HealthPoint) / currentM.MaxHealthPoint;
+        if(fillAmount <= 0)
         {
             FillHeath.transform.GetChild(0).gameObject.SetActive(false);
         }
         // Accessing .material creates a separate material instance for this renderer, so each
         // monster gets its own fill value.
-        FillHeath.GetComponent<Renderer>().material.SetFloat("_Fill", (currentHp));
+        FillHeath.GetComponent<Renderer>().material.SetFloat("_Fill", (fillAmount));
     }
 
     #region Amin
