@@ -1442,10 +1442,10 @@ public class MonterController : MonoBehaviour, IMonsterStun
                                         // The bullet is given the monster's MoveSpeed, the
                                         // player's head as its target and AttackDame as its
                                         // damage.
-                                        var currentMotor = Instantiate(GameController.instance.BuletShotingMonster, transform.position, Quaternion.identity);
-                                        currentMotor.GetComponent<BuletController>().MissileSpeed = currentM.MoveSpeed;
-                                        currentMotor.GetComponent<BuletController>().target = PlayerController.instance.HeadTranform.transform;
-                                        currentMotor.GetComponent<BuletController>().DameAttack = currentM.AttackDame;
+                                        var currentBulet = Instantiate(GameController.instance.BuletShotingMonster, transform.position, Quaternion.identity);
+                                        currentBulet.GetComponent<BuletController>().MissileSpeed = currentM.MoveSpeed;
+                                        currentBulet.GetComponent<BuletController>().target = PlayerController.instance.HeadTranform.transform;
+                                        currentBulet.GetComponent<BuletController>().DameAttack = currentM.AttackDame;
                                     }
 
 
@@ -1541,10 +1541,10 @@ public class MonterController : MonoBehaviour, IMonsterStun
                     {
                         if (Time.time > timeAttack + currentM.AttackSpeed)
                         {
-                            var currentMotor = Instantiate(GameController.instance.BuletShotingMonster, transform.position, Quaternion.identity);
-                            currentMotor.GetComponent<BuletController>().MissileSpeed = currentM.MoveSpeed;
-                            currentMotor.GetComponent<BuletController>().target = PlayerController.instance.HeadTranform.transform;
-                            currentMotor.GetComponent<BuletController>().DameAttack = currentM.AttackDame;
+                            var currentBulet = Instantiate(GameController.instance.BuletShotingMonster, transform.position, Quaternion.identity);
+                            currentBulet.GetComponent<BuletController>().MissileSpeed = currentM.MoveSpeed;
+                            currentBulet.GetComponent<BuletController>().target = PlayerController.instance.HeadTranform.transform;
+                            currentBulet.GetComponent<BuletController>().DameAttack = currentM.AttackDame;
                             timeAttack = Time.time;
                             isAttackWWait = true;
 
