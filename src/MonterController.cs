@@ -91,7 +91,7 @@ public class MonterController : MonoBehaviour, IMonsterStun
     #region Shooting Monster Setting
     float timeSinceAttack;
     Vector3 potisionStart, potisionEnd;
-    PlaceMonsster isRunRight;
+    PlaceMonsster patrolPlace;
     Vector3 localScaleDefault;
     #endregion
 
@@ -1373,7 +1373,7 @@ public class MonterController : MonoBehaviour, IMonsterStun
         float y = UnityEngine.Random.Range(0f, 8f);
         float x = UnityEngine.Random.Range(-13f, 13f);
         potisionEnd = new Vector3(x, y, transform.position.z);
-        isRunRight = PlaceMonsster.First;
+        patrolPlace = PlaceMonsster.First;
         // The spawn flipped a monster left of the player to face right, so its scale is negated
         // back here.
         if(transform.position.x >= GameController.instance.currentPlayerGO.transform.position.x)
@@ -1459,14 +1459,14 @@ public class MonterController : MonoBehaviour, IMonsterStun
                                     // Patrolling only happens while the shooter waits between
                                     // shots. Both cases do the same thing, and the enum only
                                     // alternates on each arrival.
-                                    switch (isRunRight)
+                                    switch (patrolPlace)
                                     {
                                         case PlaceMonsster.First:
                                             OnRun();
                                             transform.position = Vector3.MoveTowards(transform.position, potisionEnd, (currentSpeed) * Time.deltaTime * TimeSlowMotion * Time.timeScale);
                                             if (Vector3.Distance(transform.position, potisionEnd) < 0.2f)
                                             {
-                                                isRunRight = PlaceMonsster.Second;
+                                                patrolPlace = PlaceMonsster.Second;
                                                 // On arrival, the old end becomes the start and a
                                                 // new random point is drawn in the same x and y
                                                 // range.
@@ -1495,7 +1495,7 @@ public class MonterController : MonoBehaviour, IMonsterStun
                                             transform.position = Vector3.MoveTowards(transform.position, potisionEnd, (currentSpeed) * Time.deltaTime * TimeSlowMotion * Time.timeScale);
                                             if (Vector3.Distance(transform.position, potisionEnd) < 0.2f)
                                             {
-                                                isRunRight = PlaceMonsster.First;
+                                                patrolPlace = PlaceMonsster.First;
                                                 float y = UnityEngine.Random.Range(0f, 8f);
                                                 float x = UnityEngine.Random.Range(-13f, 13f);
                                                 potisionStart = potisionEnd;
@@ -1554,14 +1554,14 @@ public class MonterController : MonoBehaviour, IMonsterStun
                     }
                     else
                     {
-                        switch (isRunRight)
+                        switch (patrolPlace)
                         {
                             case PlaceMonsster.First:
                                 OnRun();
                                 transform.position = Vector3.MoveTowards(transform.position, potisionEnd, (currentSpeed) * Time.deltaTime * TimeSlowMotion * Time.timeScale);
                                 if (Vector3.Distance(transform.position, potisionEnd) < 0.2f)
                                 {
-                                    isRunRight = PlaceMonsster.Second;
+                                    patrolPlace = PlaceMonsster.Second;
                                     float y = UnityEngine.Random.Range(0f, 8f);
                                     float x = UnityEngine.Random.Range(-13f, 13f);
                                     potisionStart = potisionEnd;
@@ -1586,7 +1586,7 @@ public class MonterController : MonoBehaviour, IMonsterStun
                                 transform.position = Vector3.MoveTowards(transform.position, potisionEnd, (currentSpeed) * Time.deltaTime * TimeSlowMotion * Time.timeScale);
                                 if (Vector3.Distance(transform.position, potisionEnd) < 0.2f)
                                 {
-                                    isRunRight = PlaceMonsster.First;
+                                    patrolPlace = PlaceMonsster.First;
                                     float y = UnityEngine.Random.Range(0f, 8f);
                                     float x = UnityEngine.Random.Range(-13f, 13f);
                                     potisionStart = potisionEnd;
