@@ -77,7 +77,7 @@ public class Boss1Controller : BossController {
     /// The wave chosen by the last CallCreateCrep; the "creep" animation event reads it to know
     /// where and how many minions to spawn.
     /// </summary>
-    private CreateCreep currentaaaa;
+    private CreateCreep currentCreate;
 
     /// <summary>
     /// Hides the weak-point hit box and the boss body until DelayAppear reveals them, and caches
@@ -612,7 +612,7 @@ public class Boss1Controller : BossController {
     /// actually made by the "creep" animation event.
     /// </summary>
     IEnumerator CallCreateCrep (CreateCreep current) {
-        currentaaaa = current;
+        currentCreate = current;
         int count = current.CountCrep;
         while (count > 0) {
             for (int i = 0; i < current.CountCrepOnSecond; i++) {
@@ -682,26 +682,26 @@ public class Boss1Controller : BossController {
         if (e.Data.Name == "creep") {
             // Left spawns use point 1 with x mirrored; Right uses point 0. All chooses either side
             // at 50/50.
-            switch (currentaaaa.LocationCreep) {
+            switch (currentCreate.LocationCreep) {
                 case LocationCreateBoss.Left:
-                    StartCoroutine (InstanceCreep (currentaaaa.CreepGO, LstTranCrep [1].transform.position, new Vector3 (-1, 1, 1), "Boss", -1,
-                        LstBoxLocation [1], currentaaaa.Level, currentaaaa.CountCrepOnSecond));
+                    StartCoroutine (InstanceCreep (currentCreate.CreepGO, LstTranCrep [1].transform.position, new Vector3 (-1, 1, 1), "Boss", -1,
+                        LstBoxLocation [1], currentCreate.Level, currentCreate.CountCrepOnSecond));
                     break;
                 case LocationCreateBoss.Right:
-                    StartCoroutine (InstanceCreep (currentaaaa.CreepGO, LstTranCrep [0].transform.position, new Vector3 (1, 1, 1), "Boss", -1,
-                        LstBoxLocation [0], currentaaaa.Level, currentaaaa.CountCrepOnSecond));
+                    StartCoroutine (InstanceCreep (currentCreate.CreepGO, LstTranCrep [0].transform.position, new Vector3 (1, 1, 1), "Boss", -1,
+                        LstBoxLocation [0], currentCreate.Level, currentCreate.CountCrepOnSecond));
                     break;
                 case LocationCreateBoss.All:
                     int side = UnityEngine.Random.Range (0, 2);
                     if (side == 1) {
                         {
-                            StartCoroutine (InstanceCreep (currentaaaa.CreepGO, LstTranCrep [1].transform.position, new Vector3 (-1, 1, 1), "Boss", -1,
-                                LstBoxLocation [1], currentaaaa.Level, currentaaaa.CountCrepOnSecond));
+                            StartCoroutine (InstanceCreep (currentCreate.CreepGO, LstTranCrep [1].transform.position, new Vector3 (-1, 1, 1), "Boss", -1,
+                                LstBoxLocation [1], currentCreate.Level, currentCreate.CountCrepOnSecond));
                         }
                     } else {
                         {
-                            StartCoroutine (InstanceCreep (currentaaaa.CreepGO, LstTranCrep [0].transform.position, new Vector3 (1, 1, 1), "Boss", -1,
-                                LstBoxLocation [0], currentaaaa.Level, currentaaaa.CountCrepOnSecond));
+                            StartCoroutine (InstanceCreep (currentCreate.CreepGO, LstTranCrep [0].transform.position, new Vector3 (1, 1, 1), "Boss", -1,
+                                LstBoxLocation [0], currentCreate.Level, currentCreate.CountCrepOnSecond));
                         }
                     }
                     break;
