@@ -537,24 +537,24 @@ public class Boss2Controller : BossController
                     // Only heads that are not already running a skill are candidates: 0 is laser,
                     // 1 is create, 2 is attack. If all three are busy, TimeCurrentTurn is not
                     // reset, so the check repeats every frame until a head becomes free.
-                    List<int> lstbo = new List<int>();
+                    List<int> candidates = new List<int>();
                     if (!isRunlazer)
                     {
-                        lstbo.Add(0);
+                        candidates.Add(0);
                     }
                     if (!isRunCreate)
                     {
-                        lstbo.Add(1);
+                        candidates.Add(1);
                     }
                     if (!isRunAttack)
                     {
-                        lstbo.Add(2);
+                        candidates.Add(2);
                     }
-                    if (lstbo.Count > 0)
+                    if (candidates.Count > 0)
                     {
-                        int tgabcx = UnityEngine.Random.Range(0, lstbo.Count);
+                        int candidateIndex = UnityEngine.Random.Range(0, candidates.Count);
                         TimeCurrentTurn = Time.time;
-                        switch (lstbo[tgabcx])
+                        switch (candidates[candidateIndex])
                         {
                             case 0:
                                 tgRan = UnityEngine.Random.Range(0, LaserBossLv1.Count);
@@ -607,24 +607,24 @@ public class Boss2Controller : BossController
                 }
                 else
                 {
-                    List<int> lstbo = new List<int>();
+                    List<int> candidates = new List<int>();
                     if (!isRunlazer)
                     {
-                        lstbo.Add(0);
+                        candidates.Add(0);
                     }
                     if (!isRunCreate)
                     {
-                        lstbo.Add(1);
+                        candidates.Add(1);
                     }
                     if (!isRunAttack)
                     {
-                        lstbo.Add(2);
+                        candidates.Add(2);
                     }
-                    if (lstbo.Count > 0)
+                    if (candidates.Count > 0)
                     {
-                        int tgabcx = UnityEngine.Random.Range(0, lstbo.Count);
+                        int candidateIndex = UnityEngine.Random.Range(0, candidates.Count);
                         TimeCurrentTurn = Time.time;
-                        switch (lstbo[tgabcx])
+                        switch (candidates[candidateIndex])
                         {
                             case 0:
                                 tgRan = UnityEngine.Random.Range(0, LaserBossLv2.Count);
@@ -675,24 +675,24 @@ public class Boss2Controller : BossController
                 }
                 else
                 {
-                    List<int> lstbo = new List<int>();
+                    List<int> candidates = new List<int>();
                     if (!isRunlazer)
                     {
-                        lstbo.Add(0);
+                        candidates.Add(0);
                     }
                     if (!isRunCreate)
                     {
-                        lstbo.Add(1);
+                        candidates.Add(1);
                     }
                     if (!isRunAttack)
                     {
-                        lstbo.Add(2);
+                        candidates.Add(2);
                     }
-                    if (lstbo.Count > 0)
+                    if (candidates.Count > 0)
                     {
-                        int tgabcx = UnityEngine.Random.Range(0, lstbo.Count);
+                        int candidateIndex = UnityEngine.Random.Range(0, candidates.Count);
                         TimeCurrentTurn = Time.time;
-                        switch (lstbo[tgabcx])
+                        switch (candidates[candidateIndex])
                         {
                             case 0:
                                 tgRan = UnityEngine.Random.Range(0, LaserBossLv3.Count);
