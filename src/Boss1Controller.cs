@@ -237,7 +237,7 @@ public class Boss1Controller : BossController {
 
         // This list grows by one entry per entrance frame and is never cleared here.
         CameraFollow.LstPositionBoss.Add ((BossGO.transform.position + new Vector3 (0, 1, 0)) * 2 / 3);
-        BossGO.transform.position = Vector3.MoveTowards (BossGO.transform.position, EndPosBoss, curentBoss.SpeedAppear * Time.deltaTime / 1f);
+        BossGO.transform.position = Vector3.MoveTowards (BossGO.transform.position, EndPosBoss, curentBoss.SpeedAppear * Time.deltaTime);
         CameraFollow.TargetBoss.transform.position = tagetCamera.position;
         // Exact equality works because MoveTowards returns the target itself once the remaining
         // distance is within one step.
