@@ -439,8 +439,8 @@ public class Boss2Controller : BossController
         // at (0, 2, 0) gives (0, 2, 0).
         CameraFollow.LstPositionBoss.Add((BossGO.transform.position + new Vector3(0, 1, 0)) * 2f / 3f);
         // The body and the camera target both move at SpeedAppear units per second.
-        BossGO.transform.position = Vector3.MoveTowards(BossGO.transform.position, EndPosBoss, curentBoss.SpeedAppear * Time.deltaTime / 1f);
-        tgTaget = Vector3.MoveTowards(tgTaget, tagetCamera.position, curentBoss.SpeedAppear * Time.deltaTime / 1f);
+        BossGO.transform.position = Vector3.MoveTowards(BossGO.transform.position, EndPosBoss, curentBoss.SpeedAppear * Time.deltaTime);
+        tgTaget = Vector3.MoveTowards(tgTaget, tagetCamera.position, curentBoss.SpeedAppear * Time.deltaTime);
         CameraFollow.TargetBoss.transform.position = tgTaget;
 
         // The entrance ends when the camera target is within 0.2 of tagetCamera. This check
