@@ -359,17 +359,17 @@ public class Boss1Controller : BossController {
                         int index = UnityEngine.Random.Range (0, LaserBossLv1.Count);
                         // A new LaserSkill is filled field by field, so the HealHead that the turn
                         // lowers belongs to it and the template on the prefab keeps its value.
-                        LaserSkill currenta = new LaserSkill ();
-                        currenta.DameLaser = LaserBossLv1 [index].GetComponent<InfoLaserBoss> ().current.DameLaser;
-                        currenta.HealHead = LaserBossLv1 [index].GetComponent<InfoLaserBoss> ().current.HealHead;
-                        currenta.LaserGO = LaserBossLv1 [index].GetComponent<InfoLaserBoss> ().current.LaserGO;
-                        currenta.MaxHealHead = LaserBossLv1 [index].GetComponent<InfoLaserBoss> ().current.MaxHealHead;
-                        currenta.TimeWaitNext = LaserBossLv1 [index].GetComponent<InfoLaserBoss> ().current.TimeWaitNext;
-                        currenta.TimeTuStart = LaserBossLv1 [index].GetComponent<InfoLaserBoss> ().current.TimeTuStart;
-                        currenta.TimeTuFising = LaserBossLv1 [index].GetComponent<InfoLaserBoss> ().current.TimeTuFising;
-                        currenta.TimeBigLaser = LaserBossLv1 [index].GetComponent<InfoLaserBoss> ().current.TimeBigLaser;
-                        currenta.TimeLaserEnd = LaserBossLv1 [index].GetComponent<InfoLaserBoss> ().current.TimeLaserEnd;
-                        StartCoroutine (CallLasser (currenta));
+                        LaserSkill laserSkill = new LaserSkill ();
+                        laserSkill.DameLaser = LaserBossLv1 [index].GetComponent<InfoLaserBoss> ().current.DameLaser;
+                        laserSkill.HealHead = LaserBossLv1 [index].GetComponent<InfoLaserBoss> ().current.HealHead;
+                        laserSkill.LaserGO = LaserBossLv1 [index].GetComponent<InfoLaserBoss> ().current.LaserGO;
+                        laserSkill.MaxHealHead = LaserBossLv1 [index].GetComponent<InfoLaserBoss> ().current.MaxHealHead;
+                        laserSkill.TimeWaitNext = LaserBossLv1 [index].GetComponent<InfoLaserBoss> ().current.TimeWaitNext;
+                        laserSkill.TimeTuStart = LaserBossLv1 [index].GetComponent<InfoLaserBoss> ().current.TimeTuStart;
+                        laserSkill.TimeTuFising = LaserBossLv1 [index].GetComponent<InfoLaserBoss> ().current.TimeTuFising;
+                        laserSkill.TimeBigLaser = LaserBossLv1 [index].GetComponent<InfoLaserBoss> ().current.TimeBigLaser;
+                        laserSkill.TimeLaserEnd = LaserBossLv1 [index].GetComponent<InfoLaserBoss> ().current.TimeLaserEnd;
+                        StartCoroutine (CallLasser (laserSkill));
                     } else {
 
                         int j = UnityEngine.Random.Range (0, CreateCreepLv1.Count);
@@ -382,17 +382,17 @@ public class Boss1Controller : BossController {
                     random = UnityEngine.Random.Range (0f, 100f);
                     if (random < 20) {
                         int index = UnityEngine.Random.Range (0, LaserBossLv2.Count);
-                        LaserSkill currenta = new LaserSkill ();
-                        currenta.DameLaser = LaserBossLv2 [index].GetComponent<InfoLaserBoss> ().current.DameLaser;
-                        currenta.HealHead = LaserBossLv2 [index].GetComponent<InfoLaserBoss> ().current.HealHead;
-                        currenta.LaserGO = LaserBossLv2 [index].GetComponent<InfoLaserBoss> ().current.LaserGO;
-                        currenta.MaxHealHead = LaserBossLv2 [index].GetComponent<InfoLaserBoss> ().current.MaxHealHead;
-                        currenta.TimeWaitNext = LaserBossLv2 [index].GetComponent<InfoLaserBoss> ().current.TimeWaitNext;
-                        currenta.TimeTuStart = LaserBossLv2 [index].GetComponent<InfoLaserBoss> ().current.TimeTuStart;
-                        currenta.TimeTuFising = LaserBossLv2 [index].GetComponent<InfoLaserBoss> ().current.TimeTuFising;
-                        currenta.TimeBigLaser = LaserBossLv2 [index].GetComponent<InfoLaserBoss> ().current.TimeBigLaser;
-                        currenta.TimeLaserEnd = LaserBossLv2 [index].GetComponent<InfoLaserBoss> ().current.TimeLaserEnd;
-                        StartCoroutine (CallLasser (currenta));
+                        LaserSkill laserSkill = new LaserSkill ();
+                        laserSkill.DameLaser = LaserBossLv2 [index].GetComponent<InfoLaserBoss> ().current.DameLaser;
+                        laserSkill.HealHead = LaserBossLv2 [index].GetComponent<InfoLaserBoss> ().current.HealHead;
+                        laserSkill.LaserGO = LaserBossLv2 [index].GetComponent<InfoLaserBoss> ().current.LaserGO;
+                        laserSkill.MaxHealHead = LaserBossLv2 [index].GetComponent<InfoLaserBoss> ().current.MaxHealHead;
+                        laserSkill.TimeWaitNext = LaserBossLv2 [index].GetComponent<InfoLaserBoss> ().current.TimeWaitNext;
+                        laserSkill.TimeTuStart = LaserBossLv2 [index].GetComponent<InfoLaserBoss> ().current.TimeTuStart;
+                        laserSkill.TimeTuFising = LaserBossLv2 [index].GetComponent<InfoLaserBoss> ().current.TimeTuFising;
+                        laserSkill.TimeBigLaser = LaserBossLv2 [index].GetComponent<InfoLaserBoss> ().current.TimeBigLaser;
+                        laserSkill.TimeLaserEnd = LaserBossLv2 [index].GetComponent<InfoLaserBoss> ().current.TimeLaserEnd;
+                        StartCoroutine (CallLasser (laserSkill));
                     } else {
 
                         int j = UnityEngine.Random.Range (0, CreateCreepLv2.Count);
@@ -407,17 +407,17 @@ public class Boss1Controller : BossController {
                     if (random < 20) {
 
                         int index = UnityEngine.Random.Range (0, LaserBossLv3.Count);
-                        LaserSkill currenta = new LaserSkill ();
-                        currenta.DameLaser = LaserBossLv3 [index].GetComponent<InfoLaserBoss> ().current.DameLaser;
-                        currenta.HealHead = LaserBossLv3 [index].GetComponent<InfoLaserBoss> ().current.HealHead;
-                        currenta.LaserGO = LaserBossLv3 [index].GetComponent<InfoLaserBoss> ().current.LaserGO;
-                        currenta.MaxHealHead = LaserBossLv3 [index].GetComponent<InfoLaserBoss> ().current.MaxHealHead;
-                        currenta.TimeWaitNext = LaserBossLv3 [index].GetComponent<InfoLaserBoss> ().current.TimeWaitNext;
-                        currenta.TimeTuStart = LaserBossLv3 [index].GetComponent<InfoLaserBoss> ().current.TimeTuStart;
-                        currenta.TimeTuFising = LaserBossLv3 [index].GetComponent<InfoLaserBoss> ().current.TimeTuFising;
-                        currenta.TimeBigLaser = LaserBossLv3 [index].GetComponent<InfoLaserBoss> ().current.TimeBigLaser;
-                        currenta.TimeLaserEnd = LaserBossLv3 [index].GetComponent<InfoLaserBoss> ().current.TimeLaserEnd;
-                        StartCoroutine (CallLasser (currenta));
+                        LaserSkill laserSkill = new LaserSkill ();
+                        laserSkill.DameLaser = LaserBossLv3 [index].GetComponent<InfoLaserBoss> ().current.DameLaser;
+                        laserSkill.HealHead = LaserBossLv3 [index].GetComponent<InfoLaserBoss> ().current.HealHead;
+                        laserSkill.LaserGO = LaserBossLv3 [index].GetComponent<InfoLaserBoss> ().current.LaserGO;
+                        laserSkill.MaxHealHead = LaserBossLv3 [index].GetComponent<InfoLaserBoss> ().current.MaxHealHead;
+                        laserSkill.TimeWaitNext = LaserBossLv3 [index].GetComponent<InfoLaserBoss> ().current.TimeWaitNext;
+                        laserSkill.TimeTuStart = LaserBossLv3 [index].GetComponent<InfoLaserBoss> ().current.TimeTuStart;
+                        laserSkill.TimeTuFising = LaserBossLv3 [index].GetComponent<InfoLaserBoss> ().current.TimeTuFising;
+                        laserSkill.TimeBigLaser = LaserBossLv3 [index].GetComponent<InfoLaserBoss> ().current.TimeBigLaser;
+                        laserSkill.TimeLaserEnd = LaserBossLv3 [index].GetComponent<InfoLaserBoss> ().current.TimeLaserEnd;
+                        StartCoroutine (CallLasser (laserSkill));
                     } else {
 
                         int j = UnityEngine.Random.Range (0, CreateCreepLv3.Count);
@@ -437,17 +437,17 @@ public class Boss1Controller : BossController {
                             //+ gan 600 maxmauj
                             int laserIndex = 0;
                             laserIndex = UnityEngine.Random.Range (0, LaserBossLv1.Count);
-                            LaserSkill currenta = new LaserSkill ();
-                            currenta.DameLaser = LaserBossLv1 [laserIndex].GetComponent<InfoLaserBoss> ().current.DameLaser;
-                            currenta.HealHead = 600;
-                            currenta.LaserGO = LaserBossLv1 [laserIndex].GetComponent<InfoLaserBoss> ().current.LaserGO;
-                            currenta.MaxHealHead = 600;
-                            currenta.TimeWaitNext = LaserBossLv1 [laserIndex].GetComponent<InfoLaserBoss> ().current.TimeWaitNext;
-                            currenta.TimeTuStart = LaserBossLv1 [laserIndex].GetComponent<InfoLaserBoss> ().current.TimeTuStart;
-                            currenta.TimeTuFising = LaserBossLv1 [laserIndex].GetComponent<InfoLaserBoss> ().current.TimeTuFising;
-                            currenta.TimeBigLaser = LaserBossLv1 [laserIndex].GetComponent<InfoLaserBoss> ().current.TimeBigLaser;
-                            currenta.TimeLaserEnd = LaserBossLv1 [laserIndex].GetComponent<InfoLaserBoss> ().current.TimeLaserEnd;
-                            StartCoroutine (CallLasser (currenta));
+                            LaserSkill laserSkill = new LaserSkill ();
+                            laserSkill.DameLaser = LaserBossLv1 [laserIndex].GetComponent<InfoLaserBoss> ().current.DameLaser;
+                            laserSkill.HealHead = 600;
+                            laserSkill.LaserGO = LaserBossLv1 [laserIndex].GetComponent<InfoLaserBoss> ().current.LaserGO;
+                            laserSkill.MaxHealHead = 600;
+                            laserSkill.TimeWaitNext = LaserBossLv1 [laserIndex].GetComponent<InfoLaserBoss> ().current.TimeWaitNext;
+                            laserSkill.TimeTuStart = LaserBossLv1 [laserIndex].GetComponent<InfoLaserBoss> ().current.TimeTuStart;
+                            laserSkill.TimeTuFising = LaserBossLv1 [laserIndex].GetComponent<InfoLaserBoss> ().current.TimeTuFising;
+                            laserSkill.TimeBigLaser = LaserBossLv1 [laserIndex].GetComponent<InfoLaserBoss> ().current.TimeBigLaser;
+                            laserSkill.TimeLaserEnd = LaserBossLv1 [laserIndex].GetComponent<InfoLaserBoss> ().current.TimeLaserEnd;
+                            StartCoroutine (CallLasser (laserSkill));
                             tutorialTurn++;
 
                             break;
@@ -461,19 +461,19 @@ public class Boss1Controller : BossController {
 
                             int playerLaserIndex = 0;
                             playerLaserIndex = UnityEngine.Random.Range (0, LaserBossLv1.Count);
-                            LaserSkill currentaa = new LaserSkill ();
+                            LaserSkill lethalLaserSkill = new LaserSkill ();
                             // Damage equal to the player's current health, so this tutorial laser
                             // is lethal if not interrupted.
-                            currentaa.DameLaser = PlayerController.instance.currentCharacter.HealthPoint;
-                            currentaa.HealHead = 4000;
-                            currentaa.LaserGO = LaserBossLv1 [playerLaserIndex].GetComponent<InfoLaserBoss> ().current.LaserGO;
-                            currentaa.MaxHealHead = 4000;
-                            currentaa.TimeWaitNext = LaserBossLv1 [playerLaserIndex].GetComponent<InfoLaserBoss> ().current.TimeWaitNext;
-                            currentaa.TimeTuStart = LaserBossLv1 [playerLaserIndex].GetComponent<InfoLaserBoss> ().current.TimeTuStart;
-                            currentaa.TimeTuFising = LaserBossLv1 [playerLaserIndex].GetComponent<InfoLaserBoss> ().current.TimeTuFising;
-                            currentaa.TimeBigLaser = LaserBossLv1 [playerLaserIndex].GetComponent<InfoLaserBoss> ().current.TimeBigLaser;
-                            currentaa.TimeLaserEnd = LaserBossLv1 [playerLaserIndex].GetComponent<InfoLaserBoss> ().current.TimeLaserEnd;
-                            StartCoroutine (CallLasser (currentaa));
+                            lethalLaserSkill.DameLaser = PlayerController.instance.currentCharacter.HealthPoint;
+                            lethalLaserSkill.HealHead = 4000;
+                            lethalLaserSkill.LaserGO = LaserBossLv1 [playerLaserIndex].GetComponent<InfoLaserBoss> ().current.LaserGO;
+                            lethalLaserSkill.MaxHealHead = 4000;
+                            lethalLaserSkill.TimeWaitNext = LaserBossLv1 [playerLaserIndex].GetComponent<InfoLaserBoss> ().current.TimeWaitNext;
+                            lethalLaserSkill.TimeTuStart = LaserBossLv1 [playerLaserIndex].GetComponent<InfoLaserBoss> ().current.TimeTuStart;
+                            lethalLaserSkill.TimeTuFising = LaserBossLv1 [playerLaserIndex].GetComponent<InfoLaserBoss> ().current.TimeTuFising;
+                            lethalLaserSkill.TimeBigLaser = LaserBossLv1 [playerLaserIndex].GetComponent<InfoLaserBoss> ().current.TimeBigLaser;
+                            lethalLaserSkill.TimeLaserEnd = LaserBossLv1 [playerLaserIndex].GetComponent<InfoLaserBoss> ().current.TimeLaserEnd;
+                            StartCoroutine (CallLasser (lethalLaserSkill));
                             tutorialTurn++;
                             break;
                     }
