@@ -100,7 +100,7 @@ public class MonterController : MonoBehaviour, IMonsterStun
 
     #region Dafault
     /// <summary>
-    /// Set by the "end_begin" event and never cleared in the code shown.
+    /// Set by the "end_begin" event and never cleared.
     /// </summary>
     bool isendbegin;
 
