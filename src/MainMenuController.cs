@@ -810,7 +810,7 @@ public class MainMenuController : MonoBehaviour
                         btnWatchVideo.SetActive(false);
                         if (GameManager.gameInfo.ListChapHad[i].Level >= GameManager.MaxLevelPlayer)
                         {
-                            txtUpgrade.text = string.Empty + Resource.MAX + string.Empty;
+                            txtUpgrade.text = Resource.MAX;
                             btnUpgrade.SetActive(false);
                             imageUpgarde.SetActive(true);
                         }
@@ -829,7 +829,7 @@ public class MainMenuController : MonoBehaviour
                         btnWatchVideo.SetActive(false);
                         if (GameManager.gameInfo.ListChapHad[i].Level >= GameManager.MaxLevelPlayer)
                         {
-                            txtUpgrade.text = string.Empty + Resource.MAX + string.Empty;
+                            txtUpgrade.text = Resource.MAX;
                             btnUpgrade.SetActive(false);
                             imageUpgarde.SetActive(true);
                         }
