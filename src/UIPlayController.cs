@@ -577,8 +577,8 @@ public class UIPlayController : MonoBehaviour {
         Star3.transform.GetChild(0).gameObject.SetActive(false);
 
         // For example, 450 of 600 health gives 75, which is counted up over 3 seconds.
-        int txt1 = ((int)((PlayerController.instance.currentCharacter.HealthPoint / PlayerController.instance.currentCharacter.MaxHealthPoint) * 100));
-        Common.ValueFromTo(this.gameObject, 0, txt1, 3, "ChangeValueTextHelp", iTween.EaseType.linear);
+        int healthPercent = ((int)((PlayerController.instance.currentCharacter.HealthPoint / PlayerController.instance.currentCharacter.MaxHealthPoint) * 100));
+        Common.ValueFromTo(this.gameObject, 0, healthPercent, 3, "ChangeValueTextHelp", iTween.EaseType.linear);
         // The level number is shown as the map index plus 1.
         Common.ValueFromTo(this.gameObject, 0, (StStorageLocal.GetValueIDMap() + 1), 1, "CHangeValueLEvel", iTween.EaseType.linear);
 
@@ -589,25 +589,25 @@ public class UIPlayController : MonoBehaviour {
         {
             if (i == StStorageLocal.GetValueIDMap())
             {
-                int tgc = 0;
+                int starCount = 0;
                 StarLevel star = new StarLevel();
                 // Stars come from the JSON saved under "StarMap" plus the map index. Each true
                 // flag adds one star, so the total is 0 to 3.
                 star = JsonUtility.FromJson<StarLevel>(StStorageLocal.GetString("StarMap" + StStorageLocal.GetValueIDMap()));
                 if (star.LevelComplete)
                 {
-                    tgc = tgc + 1 ;
+                    starCount = starCount + 1 ;
                 }
                 if (star.HealthPlayer)
                 {
-                    tgc = tgc + 1 ;
+                    starCount = starCount + 1 ;
                 }
                 if (star.PointBattal)
                 {
-                    tgc = tgc + 1 ;
+                    starCount = starCount + 1 ;
                 }
 
-                StartCoroutine(ShowStar(tgc));
+                StartCoroutine(ShowStar(starCount));
 
                 // Gold depends on whether this map already paid its first-clear income. For
                 // example, InComeLater 100 plus MoneyTg 35 adds and shows 135. The save happens
