@@ -638,10 +638,10 @@ public class UIPlayController : MonoBehaviour {
     /// <summary>
     /// Lights the stars one by one, 0.5s apart. Any count other than 1, 2 or 3 shows none.
     /// </summary>
-    IEnumerator ShowStar(float a)
+    IEnumerator ShowStar(float starCount)
     {
         yield return new WaitForSeconds(0.2f);
-        if (a == 3)
+        if (starCount == 3)
         {
             Star1.transform.GetChild(0).gameObject.SetActive(true);
             yield return new WaitForSeconds(0.5f);
@@ -649,7 +649,7 @@ public class UIPlayController : MonoBehaviour {
             yield return new WaitForSeconds(0.5f);
             Star3.transform.GetChild(0).gameObject.SetActive(true);
         }
-        else if (a == 2)
+        else if (starCount == 2)
         {
             Star1.transform.GetChild(0).gameObject.SetActive(true);
             yield return new WaitForSeconds(0.5f);
@@ -657,7 +657,7 @@ public class UIPlayController : MonoBehaviour {
             yield return new WaitForSeconds(0.5f);
             Star3.transform.GetChild(0).gameObject.SetActive(false);
         }
-        else if (a == 1)
+        else if (starCount == 1)
         {
             Star3.transform.GetChild(0).gameObject.SetActive(false);
             Star2.transform.GetChild(0).gameObject.SetActive(false);
