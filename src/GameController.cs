@@ -478,7 +478,7 @@ public class GameController : MonoBehaviour {
 			// Indexes 0-2 are the upper spawn boxes and 3-6 the ground boxes, cast below to
 			// DirectionMonter; ListTransformInsMonter needs all seven.
 			int[] marks = new int[0];
-			List<int> last = new List<int>();
+			List<int> directions = new List<int>();
 			//Find position Monster
 			switch (currentWave.PlaceMonster)
 			{
@@ -497,13 +497,13 @@ public class GameController : MonoBehaviour {
 			// weight.
 			for (int x = 0; x < currentWave.CountDirection; x++)
 			{
-				last.Add(marks[Random.Range(0, marks.Length)]);
+				directions.Add(marks[Random.Range(0, marks.Length)]);
 			}
 
 			for (int x = 0; x < currentWave.CountMonster; x++)
 			{
-				int temp = Random.Range(0, last.Count);
-				int directM = last[temp];
+				int temp = Random.Range(0, directions.Count);
+				int directM = directions[temp];
 
 				float minX = -ListTransformInsMonter[directM].bounds.size.x / 2;
 				float maxX = ListTransformInsMonter[directM].bounds.size.x / 2;
