@@ -502,8 +502,7 @@ public class GameController : MonoBehaviour {
 
 			for (int x = 0; x < currentWave.CountMonster; x++)
 			{
-				int temp = Random.Range(0, directions.Count);
-				int directM = directions[temp];
+				int directM = directions[Random.Range(0, directions.Count)];
 
 				float minX = -ListTransformInsMonter[directM].bounds.size.x / 2;
 				float maxX = ListTransformInsMonter[directM].bounds.size.x / 2;
