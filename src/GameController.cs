@@ -523,7 +523,7 @@ public class GameController : MonoBehaviour {
 						// Upper edges draw only from fly IDs and ground edges only from run IDs;
 						// the wave must list at least one of the matching kind or the pick has
 						// nothing to choose.
-						idMonster = ReturnValue(currentWave.ListIDMonster, ListIDMonsterFly);
+						idMonster = RandomIDInBoth(currentWave.ListIDMonster, ListIDMonsterFly);
 						break;
 					case DirectionMonter.TopCenter:
 						// A monster spawned from the top center heads to the target box on the
@@ -536,27 +536,27 @@ public class GameController : MonoBehaviour {
 						{
 							posLast = 0;
 						}
-						idMonster = ReturnValue(currentWave.ListIDMonster, ListIDMonsterFly);
+						idMonster = RandomIDInBoth(currentWave.ListIDMonster, ListIDMonsterFly);
 						break;
 					case DirectionMonter.TopRight:
 						posLast = 1;
-						idMonster = ReturnValue(currentWave.ListIDMonster, ListIDMonsterFly);
+						idMonster = RandomIDInBoth(currentWave.ListIDMonster, ListIDMonsterFly);
 						break;
 					case DirectionMonter.Left:
 						posLast = 2;
-						idMonster = ReturnValue(currentWave.ListIDMonster, ListIDMonsterRun);
+						idMonster = RandomIDInBoth(currentWave.ListIDMonster, ListIDMonsterRun);
 						break;
 					case DirectionMonter.Right:
 						posLast = 3;
-						idMonster = ReturnValue(currentWave.ListIDMonster, ListIDMonsterRun);
+						idMonster = RandomIDInBoth(currentWave.ListIDMonster, ListIDMonsterRun);
 						break;
 					case DirectionMonter.BotLeft:
 						posLast = 2;
-						idMonster = ReturnValue(currentWave.ListIDMonster, ListIDMonsterRun);
+						idMonster = RandomIDInBoth(currentWave.ListIDMonster, ListIDMonsterRun);
 						break;
 					case DirectionMonter.BotRight:
 						posLast = 3;
-						idMonster = ReturnValue(currentWave.ListIDMonster, ListIDMonsterRun);
+						idMonster = RandomIDInBoth(currentWave.ListIDMonster, ListIDMonsterRun);
 						break;
 				}
 
@@ -775,7 +775,7 @@ public class GameController : MonoBehaviour {
 	/// <summary>
 	/// Returns a random ID present in both lists; duplicates in Parent make an ID more likely.
 	/// </summary>
-	int ReturnValue(List<int> Parent,List<int> Child)
+	int RandomIDInBoth(List<int> Parent,List<int> Child)
     {
 		List<int> tg = new List<int>();
 		tg = Parent.Where(x => Child.Contains(x)).ToList();
