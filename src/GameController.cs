@@ -695,7 +695,7 @@ public class GameController : MonoBehaviour {
 		StartCoroutine(CreateMonterWareNewIEn);
 	}
 
-	public void instaneMonsterForLv1(int idtransIns, int islast, int idmonster)
+	public void instaneMonsterForLv1(int idtransIns, int idLast, int idmonster)
 	{
 		
 		Vector3 tempStart; Vector3 tempTaget;
@@ -719,7 +719,7 @@ public class GameController : MonoBehaviour {
 		}
 		tempStart.y = Random.Range(minY, maxY) + ListTransformInsMonter[idtransIns].gameObject.transform.position.y;
 
-		BoxCollider2D box = ListPositionLastMonster[islast].GetComponent<BoxCollider2D>();
+		BoxCollider2D box = ListPositionLastMonster[idLast].GetComponent<BoxCollider2D>();
 		minX = -box.bounds.size.x / 2;
 		maxX = box.bounds.size.x / 2;
 
@@ -727,8 +727,8 @@ public class GameController : MonoBehaviour {
 		maxY = box.bounds.size.y / 2;
 
         tempTaget = transform.position;
-		tempTaget.x = Random.Range(minX, maxX) + ListPositionLastMonster[islast].gameObject.transform.position.x;
-		tempTaget.y = Random.Range(minY, maxY) + ListPositionLastMonster[islast].gameObject.transform.position.y;
+		tempTaget.x = Random.Range(minX, maxX) + ListPositionLastMonster[idLast].gameObject.transform.position.x;
+		tempTaget.y = Random.Range(minY, maxY) + ListPositionLastMonster[idLast].gameObject.transform.position.y;
 
 		InstanceMonster(ListMonster[idmonster-1].gameObject, 1, idmonster, tempStart, tempTaget);
 
@@ -736,7 +736,7 @@ public class GameController : MonoBehaviour {
 
 	}
 
-	public void instaneMonsterForLv2(int idtransIns, int islast, int idmonster)
+	public void instaneMonsterForLv2(int idtransIns, int idLast, int idmonster)
 	{
         
         Vector3 tempStart; Vector3 tempTaget;
@@ -753,7 +753,7 @@ public class GameController : MonoBehaviour {
 			tempStart.x = Random.Range(minX, maxX) + ListTransformInsMonter[idtransIns].gameObject.transform.position.x;
 			tempStart.y = Random.Range(minY, maxY) + ListTransformInsMonter[idtransIns].gameObject.transform.position.y;
 
-			BoxCollider2D box = ListPositionLastMonster[islast].GetComponent<BoxCollider2D>();
+			BoxCollider2D box = ListPositionLastMonster[idLast].GetComponent<BoxCollider2D>();
 			minX = -box.bounds.size.x / 2;
 			maxX = box.bounds.size.x / 2;
 
@@ -761,8 +761,8 @@ public class GameController : MonoBehaviour {
 			maxY = box.bounds.size.y / 2;
 
 			tempTaget = transform.position;
-			tempTaget.x = Random.Range(minX, maxX) + ListPositionLastMonster[islast].gameObject.transform.position.x;
-			tempTaget.y = Random.Range(minY, maxY) + ListPositionLastMonster[islast].gameObject.transform.position.y;
+			tempTaget.x = Random.Range(minX, maxX) + ListPositionLastMonster[idLast].gameObject.transform.position.x;
+			tempTaget.y = Random.Range(minY, maxY) + ListPositionLastMonster[idLast].gameObject.transform.position.y;
 
 			InstanceMonster(ListMonster[idmonster-1].gameObject, 1, idmonster, tempStart, tempTaget);
 
