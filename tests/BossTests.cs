@@ -1,4 +1,4 @@
-// Issue 5's jobs: the three bosses and their creeps, each played through the start's lines on a boss
+// The bosses' jobs: the three bosses and their creeps, each played through the start's lines on a boss
 // map (tutorial done, hero 1 at level 16, his health regen off so every drop is a hit), then the
 // rules they rest on. Random is seeded per test; the stick is aimed at a target with `hold X Y`.
 using System;

@@ -1,4 +1,4 @@
-// The level's jobs (issue 4), each played through the start's lines on a save made for it, then the
+// The level's jobs, each played through the start's lines on a save made for it, then the
 // rules they rest on. Waits poll frame by frame, so exact amounts are read at the frame they change.
 using System;
 using System.Globalization;

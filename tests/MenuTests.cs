@@ -1,4 +1,4 @@
-// The main menu's jobs (issue 3), each played through the start's lines on a save made for it, then
+// The main menu's jobs, each played through the start's lines on a save made for it, then
 // the rules they rest on. Times are moved by rewriting the stored times before a restart.
 using System;
 using System.Linq;

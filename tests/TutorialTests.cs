@@ -1,4 +1,4 @@
-// The tutorial's jobs (issue 6), each played through the start's lines from a fresh save, then the
+// The tutorial's jobs, each played through the start's lines from a fresh save, then the
 // branches they rest on. Waits poll frame by frame ("wait 0.02" is one frame), noting each new step
 // of GameManager.instance.currentTut, so one-frame steps are seen too.
 using System;
