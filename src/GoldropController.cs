@@ -6,7 +6,7 @@ public class GoldropController : MonoBehaviour
 {
     public bool isCombo;
     TrailRenderer trail;
-    Vector3 xxx;
+    Vector3 goldPanelPos;
     bool run, isdrop;
     void Start()
     {
@@ -29,12 +29,12 @@ public class GoldropController : MonoBehaviour
 
         if (run)
         {
-            xxx = UIPlayController.instance.PanelGold.transform.position;
+            goldPanelPos = UIPlayController.instance.PanelGold.transform.position;
             // The panel position is read again every frame so the coin follows the counter if it
             // moves. MoveTowards lands exactly on the target, which lets the equality test below
             // succeed.
-            transform.position = Vector3.MoveTowards(transform.position, xxx, 25 * Time.deltaTime);
-            if (transform.position == xxx)
+            transform.position = Vector3.MoveTowards(transform.position, goldPanelPos, 25 * Time.deltaTime);
+            if (transform.position == goldPanelPos)
             {
                 run = false;
                 StartCoroutine(DestroyGO());
