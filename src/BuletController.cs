@@ -17,7 +17,7 @@ public class BuletController : MonoBehaviour
     /// <summary>
     /// Set on impact; after that FixedUpdate only holds velocity at zero.
     /// </summary>
-    bool tgBoool;
+    bool isExploded;
     /// <summary>
     /// Turn rate for the Slerp; it grows each step, so the homing tightens over time.
     /// </summary>
@@ -37,7 +37,7 @@ public class BuletController : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (!tgBoool)
+        if (!isExploded)
         {
             // Looks from the target toward the bullet with forward as up, then the x and y parts
             // are zeroed, which leaves a rotation around z only for 2D.
@@ -81,7 +81,7 @@ public class BuletController : MonoBehaviour
                 GO.SetActive(false);
                 // The 1 s delay lets the explosion child play before the object is destroyed.
                 Invoke("Explode", 1f);
-                tgBoool = true;
+                isExploded = true;
                 PlayerController.instance.TakeDamageforPlayer(DameAttack);
                 SoundController.instance.PlayRandomSfx(SoundController.instance.BuletExp);
                 isTrigger = true;
