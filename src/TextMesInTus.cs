@@ -11,7 +11,7 @@ public class TextMesInTus : MonoBehaviour
 
 	void Start ()
 	{
-		((MeshRenderer)gameObject.GetComponent ("MeshRenderer")).sortingLayerName = SortingLayerName;
-		((MeshRenderer)gameObject.GetComponent ("MeshRenderer")).sortingOrder = SortingOrder;
+		gameObject.GetComponent<MeshRenderer> ().sortingLayerName = SortingLayerName;
+		gameObject.GetComponent<MeshRenderer> ().sortingOrder = SortingOrder;
 	}
 }
