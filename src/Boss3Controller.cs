@@ -192,7 +192,7 @@ public class Boss3Controller : BossController
     /// Scratch random index and scratch turret choice (0 to 2), shared by all attack pickers.
     /// </summary>
     int tgRan;
-    int Voird;
+    int tgRanVoi;
     /// <summary>
     /// Runs before Start. The boss and all hit boxes stay hidden during the warning delay, and the
     /// turrets are parked at their right-side hidden positions.
@@ -1054,14 +1054,14 @@ public class Boss3Controller : BossController
                             #endregion
                             tgRan = Random.Range(0, LaserBossLv1.Count);
                             StartLaser(LaserBossLv1[tgRan].GetComponent<Boss3LaserBodyController>().current);
-                            // 2 adds one turret: Voird 1 is turret 2, 2 is turret 3, 0 is turret
+                            // 2 adds one turret: tgRanVoi 1 is turret 2, 2 is turret 3, 0 is turret
                             // 1. 3 adds two turrets by leaving one out: 1 leaves out turret 2, 2
                             // leaves out turret 3, 0 leaves out turret 1. 4 adds all three.
                             switch (CountLaserLevel1)
                             {
                                 case 2:
-                                    Voird = Random.Range(0, 3);
-                                    switch (Voird)
+                                    tgRanVoi = Random.Range(0, 3);
+                                    switch (tgRanVoi)
                                     {
                                         case 1:
                                             tgRan = Random.Range(0, LaserVoi2BossLv1.Count);
@@ -1079,8 +1079,8 @@ public class Boss3Controller : BossController
 
                                     break;
                                 case 3:
-                                    Voird = Random.Range(0, 3);
-                                    switch (Voird)
+                                    tgRanVoi = Random.Range(0, 3);
+                                    switch (tgRanVoi)
                                     {
                                         case 1:
                                             tgRan = Random.Range(0, LaserVoi3BossLv1.Count);
@@ -1163,8 +1163,8 @@ public class Boss3Controller : BossController
                             switch (CountLaserLevel2)
                             {
                                 case 2:
-                                    Voird = Random.Range(0, 3);
-                                    switch (Voird)
+                                    tgRanVoi = Random.Range(0, 3);
+                                    switch (tgRanVoi)
                                     {
                                         case 1:
                                             tgRan = Random.Range(0, LaserVoi2BossLv2.Count);
@@ -1182,8 +1182,8 @@ public class Boss3Controller : BossController
 
                                     break;
                                 case 3:
-                                    Voird = Random.Range(0, 3);
-                                    switch (Voird)
+                                    tgRanVoi = Random.Range(0, 3);
+                                    switch (tgRanVoi)
                                     {
                                         case 1:
                                             tgRan = Random.Range(0, LaserVoi3BossLv2.Count);
@@ -1266,8 +1266,8 @@ public class Boss3Controller : BossController
                             switch (CountLaserLevel3)
                             {
                                 case 2:
-                                    Voird = Random.Range(0, 3);
-                                    switch (Voird)
+                                    tgRanVoi = Random.Range(0, 3);
+                                    switch (tgRanVoi)
                                     {
                                         case 1:
                                             tgRan = Random.Range(0, LaserVoi2BossLv3.Count);
@@ -1285,8 +1285,8 @@ public class Boss3Controller : BossController
 
                                     break;
                                 case 3:
-                                    Voird = Random.Range(0, 3);
-                                    switch (Voird)
+                                    tgRanVoi = Random.Range(0, 3);
+                                    switch (tgRanVoi)
                                     {
                                         case 1:
                                             tgRan = Random.Range(0, LaserVoi3BossLv3.Count);
