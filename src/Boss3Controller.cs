@@ -515,9 +515,9 @@ public class Boss3Controller : BossController
         // Records a camera point on every entrance frame: the boss position raised by 1 unit and
         // scaled by 2/3. For example, (6, 2, 0) becomes (4, 2, 0).
         CameraFollow.LstPositionBoss.Add((BossGO.transform.position + new Vector3(0, 1)) * 2.0f / 3.0f);
-        BossGO.transform.position = Vector3.MoveTowards(BossGO.transform.position, EndPosBoss, curentBoss.SpeedAppear *Time.deltaTime/1.0f);
+        BossGO.transform.position = Vector3.MoveTowards(BossGO.transform.position, EndPosBoss, curentBoss.SpeedAppear *Time.deltaTime);
         // The camera target moves at the same speed as the boss, starting from the origin.
-        tgTaget = Vector3.MoveTowards(tgTaget, tagetCamera.position, curentBoss.SpeedAppear * Time.deltaTime / 1.0f);
+        tgTaget = Vector3.MoveTowards(tgTaget, tagetCamera.position, curentBoss.SpeedAppear * Time.deltaTime);
         CameraFollow.TargetBoss.transform.position = tgTaget;
     }
     /// <summary>
@@ -541,7 +541,7 @@ public class Boss3Controller : BossController
         {
             if (isRight)
             {
-                BossGO.transform.GetChild(1).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(1).transform.position, positionVoi1End, 25 * Time.deltaTime / 1.0f);
+                BossGO.transform.GetChild(1).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(1).transform.position, positionVoi1End, 25 * Time.deltaTime);
                 if (Vector3.Distance(BossGO.transform.GetChild(1).transform.position, positionVoi1End) < 0.2f)
                 {
                     BossGO.transform.GetChild(1).transform.position = positionVoi1End;
@@ -553,7 +553,7 @@ public class Boss3Controller : BossController
             {
                 // On the left side the target is the right-side point with x negated.
                 Vector3 tgPos = new Vector3(-positionVoi1End.x, positionVoi1End.y, positionVoi1End.z);
-                BossGO.transform.GetChild(1).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(1).transform.position, tgPos, 25 * Time.deltaTime / 1.0f);
+                BossGO.transform.GetChild(1).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(1).transform.position, tgPos, 25 * Time.deltaTime);
                 if (Vector3.Distance(BossGO.transform.GetChild(1).transform.position, tgPos) < 0.2f)
                 {
                     BossGO.transform.GetChild(1).transform.position = tgPos;
@@ -567,7 +567,7 @@ public class Boss3Controller : BossController
         {
             if (isRight)
             {
-                BossGO.transform.GetChild(1).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(1).transform.position, positionVoi1Start, 55 * Time.deltaTime / 1.0f);
+                BossGO.transform.GetChild(1).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(1).transform.position, positionVoi1Start, 55 * Time.deltaTime);
                 if (Vector3.Distance(BossGO.transform.GetChild(1).transform.position, positionVoi1Start) < 0.2f)
                 {
                     BossGO.transform.GetChild(1).transform.position = positionVoi1Start;
@@ -578,7 +578,7 @@ public class Boss3Controller : BossController
             else
             {
                 Vector3 tgPos = new Vector3(-positionVoi1Start.x, positionVoi1Start.y, positionVoi1Start.z);
-                BossGO.transform.GetChild(1).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(1).transform.position, tgPos, 55 * Time.deltaTime / 1.0f);
+                BossGO.transform.GetChild(1).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(1).transform.position, tgPos, 55 * Time.deltaTime);
                 if (Vector3.Distance(BossGO.transform.GetChild(1).transform.position, tgPos) < 0.2f)
                 {
                     BossGO.transform.GetChild(1).transform.position = tgPos;
@@ -598,7 +598,7 @@ public class Boss3Controller : BossController
         {
             if (isRight)
             {
-                BossGO.transform.GetChild(2).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(2).transform.position, positionVoi2End, 25 * Time.deltaTime / 1.0f);
+                BossGO.transform.GetChild(2).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(2).transform.position, positionVoi2End, 25 * Time.deltaTime);
                 if (Vector3.Distance(BossGO.transform.GetChild(2).transform.position, positionVoi2End) < 0.2f)
                 {
                     BossGO.transform.GetChild(2).transform.position = positionVoi2End;
@@ -609,7 +609,7 @@ public class Boss3Controller : BossController
             else
             {
                 Vector3 tgPos = new Vector3(-positionVoi2End.x, positionVoi2End.y, positionVoi2End.z);
-                BossGO.transform.GetChild(2).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(2).transform.position, tgPos, 25 * Time.deltaTime / 1.0f);
+                BossGO.transform.GetChild(2).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(2).transform.position, tgPos, 25 * Time.deltaTime);
                 if (Vector3.Distance(BossGO.transform.GetChild(2).transform.position, tgPos) < 0.2f)
                 {
                     BossGO.transform.GetChild(2).transform.position = tgPos;
@@ -622,7 +622,7 @@ public class Boss3Controller : BossController
         {
             if (isRight)
             {
-                BossGO.transform.GetChild(2).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(2).transform.position, positionVoi2Start, 55 * Time.deltaTime / 1.0f);
+                BossGO.transform.GetChild(2).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(2).transform.position, positionVoi2Start, 55 * Time.deltaTime);
                 if (Vector3.Distance(BossGO.transform.GetChild(2).transform.position, positionVoi2Start) < 0.2f)
                 {
                     BossGO.transform.GetChild(2).transform.position = positionVoi2Start;
@@ -633,7 +633,7 @@ public class Boss3Controller : BossController
             else
             {
                 Vector3 tgPos = new Vector3(-positionVoi2Start.x, positionVoi2Start.y, positionVoi2Start.z);
-                BossGO.transform.GetChild(2).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(2).transform.position, tgPos, 55 * Time.deltaTime / 1.0f);
+                BossGO.transform.GetChild(2).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(2).transform.position, tgPos, 55 * Time.deltaTime);
                 if (Vector3.Distance(BossGO.transform.GetChild(2).transform.position, tgPos) < 0.2f)
                 {
                     BossGO.transform.GetChild(2).transform.position = tgPos;
@@ -652,7 +652,7 @@ public class Boss3Controller : BossController
         {
             if (isRight)
             {
-                BossGO.transform.GetChild(3).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(3).transform.position, positionVoi3End, 25 * Time.deltaTime / 1.0f);
+                BossGO.transform.GetChild(3).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(3).transform.position, positionVoi3End, 25 * Time.deltaTime);
                 if (Vector3.Distance(BossGO.transform.GetChild(3).transform.position, positionVoi3End) < 0.2f)
                 {
                     BossGO.transform.GetChild(3).transform.position = positionVoi3End;
@@ -663,7 +663,7 @@ public class Boss3Controller : BossController
             else
             {
                 Vector3 tgPos = new Vector3(-positionVoi3End.x, positionVoi3End.y, positionVoi3End.z);
-                BossGO.transform.GetChild(3).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(3).transform.position, tgPos, 25 * Time.deltaTime / 1.0f);
+                BossGO.transform.GetChild(3).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(3).transform.position, tgPos, 25 * Time.deltaTime);
                 if (Vector3.Distance(BossGO.transform.GetChild(3).transform.position, tgPos) < 0.2f)
                 {
                     BossGO.transform.GetChild(3).transform.position = tgPos;
@@ -676,7 +676,7 @@ public class Boss3Controller : BossController
         {
             if (isRight)
             {
-                BossGO.transform.GetChild(3).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(3).transform.position, positionVoi3Start, 55 * Time.deltaTime / 1.0f);
+                BossGO.transform.GetChild(3).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(3).transform.position, positionVoi3Start, 55 * Time.deltaTime);
                 if (Vector3.Distance(BossGO.transform.GetChild(3).transform.position, positionVoi3Start) < 0.2f)
                 {
                     BossGO.transform.GetChild(3).transform.position = positionVoi3Start;
@@ -687,7 +687,7 @@ public class Boss3Controller : BossController
             else
             {
                 Vector3 tgPos = new Vector3(-positionVoi3Start.x, positionVoi3Start.y, positionVoi3Start.z);
-                BossGO.transform.GetChild(3).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(3).transform.position, tgPos, 55 * Time.deltaTime / 1.0f);
+                BossGO.transform.GetChild(3).transform.position = Vector3.MoveTowards(BossGO.transform.GetChild(3).transform.position, tgPos, 55 * Time.deltaTime);
                 if (Vector3.Distance(BossGO.transform.GetChild(3).transform.position, tgPos) < 0.2f)
                 {
                     BossGO.transform.GetChild(3).transform.position = tgPos;
