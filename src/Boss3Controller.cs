@@ -1448,7 +1448,7 @@ public class Boss3Controller : BossController
             LaserVoi3.SetActive(false);
             // A part still charging never fires now.
             isRunlazer = isRunlazerVoi1 = isRunlazerVoi2 = isRunlazerVoi3 = false;
-            ((GameController)GameController.instance).IsShield = true;
+            GameController.instance.IsShield = true;
 
             for (int i = 0; i < GameManager.DataDaiLyTask.ListTaskActive.Count; i++)
             {
@@ -1462,7 +1462,7 @@ public class Boss3Controller : BossController
     }
     public void delayDieboss()
     {
-        ((GameController)GameController.instance).IsBossDie = true;
+        GameController.instance.IsBossDie = true;
     }
     /// <summary>
     /// Body laser shot timeline. Children 1 and 2 show at once. The player takes DameLaser after
