@@ -39,8 +39,8 @@ public class CameraFollow : MonoBehaviour
         ZoomSize = -12.35f;
         LstPositionBoss = new List<Vector3>();
         // Page = map id / 10; bgmap1 is shown only on page 0.
-        int id = StStorageLocal.GetValueIDMap() / 10;
-        if (id == 0)
+        int page = StStorageLocal.GetValueIDMap() / 10;
+        if (page == 0)
             bgmap1.gameObject.SetActive(true);
         else
             bgmap1.gameObject.SetActive(false);
