@@ -119,15 +119,15 @@ public class CameraFollow : MonoBehaviour
     /// </summary>
     public static void SetPotisionTagetBoss()
     {
-        Vector3 a;
-        a = new Vector3();
+        Vector3 sum;
+        sum = new Vector3();
         if (LstPositionBoss.Count>0)
         {
             for(int i=0;i<LstPositionBoss.Count;i++)
             {
-                a += LstPositionBoss[i];
+                sum += LstPositionBoss[i];
             }
-            TargetBoss.transform.position = a/LstPositionBoss.Count;
+            TargetBoss.transform.position = sum/LstPositionBoss.Count;
             
         }
         
