@@ -93,25 +93,25 @@ public class GameManager : MonoBehaviour
             // is 0 or 1, only map 0 exists.
             for (int i = 1; i < CountMap; i++)
             {
-                SelectMap temp1 = new SelectMap();
-                temp1.ID = i;
-                temp1.IsPast = false;
-                temp1.IsDuringPlay = false;
-                temp1.Star = 0;
-                temp1.StarNormal = 0;
-                temp1.StarHard = 0;
-                temp1.IsInComeFirst = false;
-                temp1.IsInComeFirstNormal = false;
-                temp1.IsInComeFirstHard = false;
-                temp.ListMap.ListAllMap.Add(temp1);
+                SelectMap map = new SelectMap();
+                map.ID = i;
+                map.IsPast = false;
+                map.IsDuringPlay = false;
+                map.Star = 0;
+                map.StarNormal = 0;
+                map.StarHard = 0;
+                map.IsInComeFirst = false;
+                map.IsInComeFirstNormal = false;
+                map.IsInComeFirstHard = false;
+                temp.ListMap.ListAllMap.Add(map);
             }
             string file = JsonUtility.ToJson(temp);
             StStorageLocal.SetString(autoSave, file);
             StStorageLocal.SetCompleteTutorial(new Tutorial() { currentLevelTutorial = LevelTutorial.None, isCompleteLevel = false});
             // Fixed past time, so the spin timers already count as expired on a first run.
-            DateTime a = new DateTime(2005, 11, 20, 12, 1, 10);
-            StStorageLocal.SetTimeSpin(a);
-            StStorageLocal.SetTimeWatchSpin(a);
+            DateTime pastTime = new DateTime(2005, 11, 20, 12, 1, 10);
+            StStorageLocal.SetTimeSpin(pastTime);
+            StStorageLocal.SetTimeWatchSpin(pastTime);
             StStorageLocal.SetTimeStartGame(System.DateTime.Now);
             
         }
@@ -141,17 +141,17 @@ public class GameManager : MonoBehaviour
                 // New maps keep their list index as ID, so ListAllMap[i].ID == i still holds.
                 for (int i = gameInfo.ListMap.ListAllMap.Count; i < CountMap; i++)
                 {
-                    SelectMap temp1 = new SelectMap();
-                    temp1.ID = i;
-                    temp1.IsPast = false;
-                    temp1.IsDuringPlay = false;
-                    temp1.Star = 0;
-                    temp1.StarNormal = 0;
-                    temp1.StarHard = 0;
-                    temp1.IsInComeFirst = false;
-                    temp1.IsInComeFirstNormal = false;
-                    temp1.IsInComeFirstHard = false;
-                    gameInfo.ListMap.ListAllMap.Add(temp1);
+                    SelectMap map = new SelectMap();
+                    map.ID = i;
+                    map.IsPast = false;
+                    map.IsDuringPlay = false;
+                    map.Star = 0;
+                    map.StarNormal = 0;
+                    map.StarHard = 0;
+                    map.IsInComeFirst = false;
+                    map.IsInComeFirstNormal = false;
+                    map.IsInComeFirstHard = false;
+                    gameInfo.ListMap.ListAllMap.Add(map);
                 }
             }
             // Writes the possibly grown list back so that LoadData reads it again. Only the map
@@ -257,11 +257,11 @@ public class GameManager : MonoBehaviour
             // TimeStartCheck is written and read under the invariant culture, so a change of the
             // device's locale between launches reads the same date.
             DateTime timestart = Convert.ToDateTime(DataDaiLyTask.TimeStartCheck, System.Globalization.CultureInfo.InvariantCulture);
-            DateTime timendow = System.DateTime.Now;
+            DateTime timeNow = System.DateTime.Now;
             
             // Only the calendar date is compared, so the tasks are drawn again at the first launch
             // on a later day, not after 24 hours.
-            if (timestart.Date < timendow.Date)
+            if (timestart.Date < timeNow.Date)
             {
             DataDaiLyTask = new DataDaiLyTask();
                 DataDaiLyTask temp = new DataDaiLyTask();
