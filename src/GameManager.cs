@@ -105,8 +105,7 @@ public class GameManager : MonoBehaviour
                 map.IsInComeFirstHard = false;
                 temp.ListMap.ListAllMap.Add(map);
             }
-            string file = JsonUtility.ToJson(temp);
-            StStorageLocal.SetString(autoSave, file);
+            StStorageLocal.SetString(autoSave, JsonUtility.ToJson(temp));
             StStorageLocal.SetCompleteTutorial(new Tutorial() { currentLevelTutorial = LevelTutorial.None, isCompleteLevel = false});
             // Fixed past time, so the spin timers already count as expired on a first run.
             DateTime pastTime = new DateTime(2005, 11, 20, 12, 1, 10);
@@ -133,8 +132,7 @@ public class GameManager : MonoBehaviour
                     temp.LevelComplete = true;
                     temp.HealthPlayer = false;
                     temp.PointBattal = false;
-                    string str = JsonUtility.ToJson(temp);
-                    StStorageLocal.SetString("StarMap" + i, str);
+                    StStorageLocal.SetString("StarMap" + i, JsonUtility.ToJson(temp));
                     if (gameInfo.ListMap.ListAllMap[i].IsPast)
                         gameInfo.ListMap.ListAllMap[i].Star = 1;
                 }
@@ -313,8 +311,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public static void SaveData()
     {
-        string file = JsonUtility.ToJson(gameInfo);
-        StStorageLocal.SetString(autoSave, file);
+        StStorageLocal.SetString(autoSave, JsonUtility.ToJson(gameInfo));
         StStorageLocal.SetDataDailyTask(DataDaiLyTask);
     }
 
