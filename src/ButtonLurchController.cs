@@ -15,7 +15,7 @@ public class ButtonLurchController : MonoBehaviour
     private Animation anim;
     private AnimationClip clip;
     public bool animateonEventTrigger = true;
-    bool handon = false;
+    bool pressedInside = false;
     public bool canLurch = true;
 
     void Awake()
@@ -76,11 +76,11 @@ public class ButtonLurchController : MonoBehaviour
                 if (mousePos.x > rtPos1.x && mousePos.x < rtPos2.x && mousePos.y > rtPos1.y && mousePos.y < rtPos2.y)
                 {
                     onPointerEnter();
-                    handon = true;
+                    pressedInside = true;
                 }
                 else
                 {
-                    handon = false;
+                    pressedInside = false;
                 }
 
             }
@@ -90,11 +90,11 @@ public class ButtonLurchController : MonoBehaviour
                 Vector2 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 Vector2 rtPos1 = rt.TransformPoint(rt.rect.min);
                 Vector2 rtPos2 = rt.TransformPoint(rt.rect.max);
-                if (mousePos.x > rtPos1.x && mousePos.x < rtPos2.x && mousePos.y > rtPos1.y && mousePos.y < rtPos2.y && handon)
+                if (mousePos.x > rtPos1.x && mousePos.x < rtPos2.x && mousePos.y > rtPos1.y && mousePos.y < rtPos2.y && pressedInside)
                 {
                     onPointerClicked();
                 }
-                handon = false;
+                pressedInside = false;
             }
         }
     }
