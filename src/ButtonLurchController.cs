@@ -26,7 +26,7 @@ public class ButtonLurchController : MonoBehaviour
         anim = GetComponent<Animation>();
         if(anim == null)
         {
-            anim = gameObject.AddComponent<Animation>() as Animation;
+            anim = gameObject.AddComponent<Animation>();
         }
         anim.AddClip(clip, clip.name);
         anim[clip.name].wrapMode = WrapMode.Once;
