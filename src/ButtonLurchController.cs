@@ -49,7 +49,7 @@ public class ButtonLurchController : MonoBehaviour
 
             EventTrigger.Entry entry = new EventTrigger.Entry();
             entry.eventID = EventTriggerType.PointerDown;
-            entry.callback.AddListener((eventData) => { onPointerEnter(); });
+            entry.callback.AddListener((eventData) => { onPointerDown(); });
 
             EventTrigger.Entry entryclick = new EventTrigger.Entry();
             entryclick.eventID = EventTriggerType.PointerClick;
@@ -75,7 +75,7 @@ public class ButtonLurchController : MonoBehaviour
                 // separately, which holds only while the rect stays axis-aligned.
                 if (mousePos.x > rtPos1.x && mousePos.x < rtPos2.x && mousePos.y > rtPos1.y && mousePos.y < rtPos2.y)
                 {
-                    onPointerEnter();
+                    onPointerDown();
                     pressedInside = true;
                 }
                 else
@@ -105,7 +105,7 @@ public class ButtonLurchController : MonoBehaviour
         onClicked.Invoke();
     }
 
-    private void onPointerEnter(BaseEventData data = null)
+    private void onPointerDown(BaseEventData data = null)
     {
         anim[clip.name].normalizedTime = 0;
         // A press during a pulse restarts it rather than running a second one alongside.
