@@ -18,7 +18,7 @@ public class DropSpin : MonoBehaviour
         if (issStart)
         {
        
-            StartCoroutine(rrun());
+            StartCoroutine(FlyAfterDrop());
             iSRun = true;
             isdrop = true;
             issStart = false;
@@ -27,7 +27,7 @@ public class DropSpin : MonoBehaviour
         {
             if (isdrop)
             {
-                // isdrop holds from the start until rrun ends the 0.25 s drop.
+                // isdrop holds from the start until FlyAfterDrop ends the 0.25 s drop.
                 iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(transform.position.x, transform.position.y - 200, transform.position.z), "easetype", iTween.EaseType.easeInOutSine, "time", 0.25f));
             }
 
@@ -47,7 +47,7 @@ public class DropSpin : MonoBehaviour
 
 
     }
-    IEnumerator rrun()
+    IEnumerator FlyAfterDrop()
     {
         yield return new WaitForSeconds(0.25f);
         run = true;
