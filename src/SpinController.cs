@@ -26,7 +26,7 @@ public class SpinController : MonoBehaviour
 
     public GameObject SpinRewardGO, ChessEF;
 
-    private GameObject destoy;
+    private GameObject rewardPopup;
 
     public Text txtGold, txtGoldSpin;
 
@@ -572,8 +572,8 @@ public class SpinController : MonoBehaviour
     {       
         SoundController.instance.PlayRandomSfx(SoundController.instance.EndSpin);
         yield return new WaitForSeconds(0.75f);
-        destoy = Instantiate(SpinRewardGO, canvass);
-        destoy.transform.SetSiblingIndex(canvass.transform.childCount - 1);       
+        rewardPopup = Instantiate(SpinRewardGO, canvass);
+        rewardPopup.transform.SetSiblingIndex(canvass.transform.childCount - 1);       
         yield return new WaitForSeconds(0.25f);       
         SoundController.instance.PlayRandomSfx(SoundController.instance.SpinEF);
         switch (dataSpin[value].TypeSpin)
@@ -612,7 +612,7 @@ public class SpinController : MonoBehaviour
         yield return new WaitForSeconds(1.5f);      
         SoundController.instance.PlayRandomSfx(SoundController.instance.SpinFly); //sound item -> up
         // Drops the reward popup below the flying icon so the icon shows on top as it travels.
-        destoy.transform.SetSiblingIndex(canvass.transform.childCount - 4);
+        rewardPopup.transform.SetSiblingIndex(canvass.transform.childCount - 4);
         yield return new WaitForSeconds(2.5f);
         MainMenuController.instance.LoadGoldAndDiamondOfGame();
                 switch (dataSpin[value].TypeSpin)
@@ -652,7 +652,7 @@ public class SpinController : MonoBehaviour
         FuzzySpin.SetActive(false);
         btnGoldSpin.interactable = true;
         btnBack.GetComponent<Button>().interactable = true;
-        Destroy(destoy);
+        Destroy(rewardPopup);
 
     }
 
