@@ -506,7 +506,7 @@ public class SpinController : MonoBehaviour
             // have at least one entry at this point.
             trigger.triggers.RemoveAt(0);
 
-            int taget = 0;
+            int step = 0;
             float random = UnityEngine.Random.Range(0f, 2f);
 
             for (int i = 0; i < ListTranItem.Count; i++)
@@ -526,23 +526,23 @@ public class SpinController : MonoBehaviour
                 int id = UnityEngine.Random.Range(0, 10);
                 SelectItem(id, false);
                 yield return new WaitForSeconds(speedRoam);
-                taget++;
-                if (taget > 10)
+                step++;
+                if (step > 10)
                 {
                     currentSpin = IndexSpin.isEnd;
-                    taget = 0;
+                    step = 0;
                 }
             }
             while (currentSpin == IndexSpin.isEnd)
             {
                 int id = UnityEngine.Random.Range(0, 10);
                 SelectItem(id, false);
-                taget++;
-                if (taget < 5)
+                step++;
+                if (step < 5)
                 {
-                    // taget/25 is integer division, so for taget below 5 this is always 0 and the
+                    // step/25 is integer division, so for step below 5 this is always 0 and the
                     // wait stays fixed at 0.22s.
-                    yield return new WaitForSeconds(0.22f + taget / 25);
+                    yield return new WaitForSeconds(0.22f + step / 25);
                 }
                 else
                 {
