@@ -38,35 +38,35 @@ public class DailyTaskController : MonoBehaviour
         }
         // Sorting by !Accomplished puts accomplished tasks first, because false orders before
         // true; OrderBy is stable, so tasks keep their stored order within each group.
-        List<TaskActive> List = GameManager.DataDaiLyTask.ListTaskActive.OrderBy(x => !x.Accomplished).ToList();
-        for (int i = 0; i < List.Count; i++)
+        List<TaskActive> sortedTasks = GameManager.DataDaiLyTask.ListTaskActive.OrderBy(x => !x.Accomplished).ToList();
+        for (int i = 0; i < sortedTasks.Count; i++)
         {
-            if (List[i].CurrentValue >= List[i].TargetValuer)
+            if (sortedTasks[i].CurrentValue >= sortedTasks[i].TargetValuer)
             {
                 GameManager.DataDaiLyTask.CountTaskComplete++;
             }
-            switch (List[i].TypeTask)
+            switch (sortedTasks[i].TypeTask)
             {
                 case TypeTask.KillMonster:
                     // ListGOTask must be ordered to match this switch and hold at least six
                     // sprites. A TypeTask value not listed here adds no row, but the task is still
                     // counted above.
-                    InstanceTask(ListGOTask[0], List[i]);
+                    InstanceTask(ListGOTask[0], sortedTasks[i]);
                     break;
                 case TypeTask.KillBoss:
-                    InstanceTask(ListGOTask[1], List[i]);
+                    InstanceTask(ListGOTask[1], sortedTasks[i]);
                     break;
                 case TypeTask.UseShield:
-                    InstanceTask(ListGOTask[2], List[i]);
+                    InstanceTask(ListGOTask[2], sortedTasks[i]);
                     break;
                 case TypeTask.UseHealth:
-                    InstanceTask(ListGOTask[3], List[i]);
+                    InstanceTask(ListGOTask[3], sortedTasks[i]);
                     break;
                 case TypeTask.UseEnergy:
-                    InstanceTask(ListGOTask[4], List[i]);
+                    InstanceTask(ListGOTask[4], sortedTasks[i]);
                     break;
                 case TypeTask.UseSkill:
-                    InstanceTask(ListGOTask[5], List[i]);
+                    InstanceTask(ListGOTask[5], sortedTasks[i]);
                     break;
             }
         }
