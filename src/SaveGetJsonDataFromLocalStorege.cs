@@ -453,13 +453,13 @@ public class SaveGetJsonDataFromLocalStorege
         var obj = dict["GetAllCustomersResult"] as IList;
         foreach (IDictionary row in obj)
         {
-            RootDataLanguage dataDaily = new RootDataLanguage();
+            RootDataLanguage dataLanguage = new RootDataLanguage();
             // ID is kept as a string, so the lookup key is the text exactly as it appears in the
             // file. A null value in any of these three columns throws on ToString.
-            dataDaily.ID = row["ID"].ToString();
-            dataDaily.English = row["English"].ToString();
-            dataDaily.Russia = row["Russia"].ToString();
-            temp.Add(dataDaily);
+            dataLanguage.ID = row["ID"].ToString();
+            dataLanguage.English = row["English"].ToString();
+            dataLanguage.Russia = row["Russia"].ToString();
+            temp.Add(dataLanguage);
         }
         return temp;
     }
