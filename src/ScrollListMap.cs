@@ -183,10 +183,9 @@ public class ScrollListMap : MonoBehaviour {
         var distance = speed * t + slowDownSpeed * t * t / 2; //s = vt + 1/2a(t^2)
         scrollRect.StopMovement();
         stopiTween();
-        float duration = dragMaximumTime;
         // Picks the child that would be nearest the centre once the glide ends.
         int id = childID(getChild(-distance));
-		setMidChild(id, duration);
+		setMidChild(id, dragMaximumTime);
     }
     
     

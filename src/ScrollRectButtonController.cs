@@ -97,10 +97,9 @@ public class ScrollRectButtonController : MonoBehaviour {
         var distance = speed * t + slowDownSpeed * t * t / 2; //s = vt + 1/2a(t^2)
         scrollRect.StopMovement();
         stopiTween();
-        float duration = dragMaximumTime;
         // Snap to the child nearest the centre after the estimated glide.
         int id = childID(getChild(-distance));
-        setMidChild(id, duration);
+        setMidChild(id, dragMaximumTime);
     }
     
     
