@@ -12,8 +12,7 @@ public class TimesController : MonoBehaviour
     public  static int _Current() {
         // Seconds since the Unix epoch, truncated to int, so the value can be at most 2^31 - 1.
         DateTime start = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-        int t = (int)(System.DateTime.UtcNow - start).TotalSeconds;
-        return t;
+        return (int)(System.DateTime.UtcNow - start).TotalSeconds;
     }
     /// <summary>
     /// 当前时间戳计算
@@ -22,8 +21,7 @@ public class TimesController : MonoBehaviour
     {
         DateTime start = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         // DateTime subtraction ignores Kind, so a local value is counted as if it were UTC.
-        int t = (int)(value - start).TotalSeconds;
-        return t;
+        return (int)(value - start).TotalSeconds;
     }
 
     /// <summary>
@@ -31,23 +29,20 @@ public class TimesController : MonoBehaviour
     /// </summary>
     public static int _SecondsElapsed(int t1) {
         // Absolute value, so a t1 after now still gives a positive count.
-        int change = _Current() - t1;
-        return Mathf.Abs(change);
+        return Mathf.Abs(_Current() - t1);
     }
     /// <summary>
     /// 时间戳之间的秒数
     /// </summary>
     public static int _SecondsElapsed(int t1, int t2) {
-        int change = t1 - t2;
-        return Mathf.Abs(change);
+        return Mathf.Abs(t1 - t2);
     }
     /// <summary>
     /// 时间相差秒数
     /// </summary>
     public static int _SecondsElapsed(DateTime t1, DateTime t2)
     {
-        int change = _Current(t1) - _Current(t2);
-        return Mathf.Abs(change);
+        return Mathf.Abs(_Current(t1) - _Current(t2));
     }
    
 }
