@@ -13,7 +13,7 @@ public class GoldropController : MonoBehaviour
         trail = transform.GetComponent<TrailRenderer>();
         trail.sortingLayerName = "Enemy";
         trail.sortingOrder = 2;
-        StartCoroutine(rrun());
+        StartCoroutine(FlyAfterDrop());
         // Each spawned coin resets the shared combo display counter on the play UI.
         UIPlayController.instance.currentShowCombo = 0;
 
@@ -45,7 +45,7 @@ public class GoldropController : MonoBehaviour
     /// <summary>
     /// 0.25 s pause, 0.25 s fall, then the flight to the gold panel.
     /// </summary>
-    IEnumerator rrun()
+    IEnumerator FlyAfterDrop()
     {
         yield return new WaitForSeconds(0.25f);
         isdrop = true;
