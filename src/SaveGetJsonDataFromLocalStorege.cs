@@ -115,139 +115,139 @@ public class SaveGetJsonDataFromLocalStorege
         var obj = dict["GetAllCustomersResult"] as IList;
         foreach (IDictionary row in obj)
         {
-            RootPlayer RBM = new RootPlayer();
+            RootPlayer dataPlayer = new RootPlayer();
             if (row["ID"] == null)
             {
-                RBM.ID = null;
+                dataPlayer.ID = null;
             }
             else
             {
-                RBM.ID = int.Parse(row["ID"].ToString());
+                dataPlayer.ID = int.Parse(row["ID"].ToString());
             }
             if (row["NameCharacter"] == null)
             {
-                RBM.NameCharacter = null;
+                dataPlayer.NameCharacter = null;
             }
             else
             {
-                RBM.NameCharacter = row["NameCharacter"].ToString();
+                dataPlayer.NameCharacter = row["NameCharacter"].ToString();
             }
             // Level, HealthPoint, MagicPoint and the other columns parsed without a null check are
             // required on every row; the checked ones only need to be present on the first row of
             // each hero.
-            RBM.Level = int.Parse(row["Level"].ToString());
-            RBM.HealthPoint = float.Parse(row["HealthPoint"].ToString());
-            RBM.MagicPoint = float.Parse(row["MagicPoint"].ToString());
+            dataPlayer.Level = int.Parse(row["Level"].ToString());
+            dataPlayer.HealthPoint = float.Parse(row["HealthPoint"].ToString());
+            dataPlayer.MagicPoint = float.Parse(row["MagicPoint"].ToString());
             if (row["HealthingPercent"] == null)
             {
-                RBM.HealthingPercent = null;
+                dataPlayer.HealthingPercent = null;
             }
             else
             {
-                RBM.HealthingPercent = float.Parse(row["HealthingPercent"].ToString());
+                dataPlayer.HealthingPercent = float.Parse(row["HealthingPercent"].ToString());
             }
-            RBM.DameOnSeconds = float.Parse(row["DameOnSeconds"].ToString());
+            dataPlayer.DameOnSeconds = float.Parse(row["DameOnSeconds"].ToString());
             if (row["TimeStunForDie"] == null)
             {
-                RBM.TimeStunForDie = null;
+                dataPlayer.TimeStunForDie = null;
             }
             else
             {
-                RBM.TimeStunForDie = float.Parse(row["TimeStunForDie"].ToString());
+                dataPlayer.TimeStunForDie = float.Parse(row["TimeStunForDie"].ToString());
             }
             if (row["ManaRegenOnSeconds"] == null)
             {
-                RBM.ManaRegenOnSeconds = null;
+                dataPlayer.ManaRegenOnSeconds = null;
             }
             else
             {
-                RBM.ManaRegenOnSeconds = float.Parse(row["ManaRegenOnSeconds"].ToString());
+                dataPlayer.ManaRegenOnSeconds = float.Parse(row["ManaRegenOnSeconds"].ToString());
             }
             if (row["ManaUsed"] == null)
             {
-                RBM.ManaUsed = null;
+                dataPlayer.ManaUsed = null;
             }
             else
             {
-                RBM.ManaUsed = float.Parse(row["ManaUsed"].ToString());
+                dataPlayer.ManaUsed = float.Parse(row["ManaUsed"].ToString());
             }
             if (row["CoolDownSkill"] == null)
             {
-                RBM.CoolDownSkill = null;
+                dataPlayer.CoolDownSkill = null;
             }
             else
             {
-                RBM.CoolDownSkill = float.Parse(row["CoolDownSkill"].ToString());
+                dataPlayer.CoolDownSkill = float.Parse(row["CoolDownSkill"].ToString());
             }
-            RBM.DameDurationSkillOnSeconds = float.Parse(row["DameDurationSkillOnSeconds"].ToString());
+            dataPlayer.DameDurationSkillOnSeconds = float.Parse(row["DameDurationSkillOnSeconds"].ToString());
             if (row["TimeDurationSkill"] == null)
             {
-                RBM.TimeDurationSkill = null;
+                dataPlayer.TimeDurationSkill = null;
             }
             else
             {
-                RBM.TimeDurationSkill = float.Parse(row["TimeDurationSkill"].ToString());
+                dataPlayer.TimeDurationSkill = float.Parse(row["TimeDurationSkill"].ToString());
             }
             if (row["TimeStunOfSkill"] == null)
             {
-                RBM.TimeStunOfSkill = null;
+                dataPlayer.TimeStunOfSkill = null;
             }
             else
             {
-                RBM.TimeStunOfSkill = float.Parse(row["TimeStunOfSkill"].ToString());
+                dataPlayer.TimeStunOfSkill = float.Parse(row["TimeStunOfSkill"].ToString());
             }
-            RBM.DameOfSkillAll = float.Parse(row["DameOfSkillAll"].ToString());
+            dataPlayer.DameOfSkillAll = float.Parse(row["DameOfSkillAll"].ToString());
             if (row["ManaUsedAll"] == null)
             {
-                RBM.ManaUsedAll = null;
+                dataPlayer.ManaUsedAll = null;
             }
             else
             {
-                RBM.ManaUsedAll = float.Parse(row["ManaUsedAll"].ToString());
+                dataPlayer.ManaUsedAll = float.Parse(row["ManaUsedAll"].ToString());
             }
             if (row["TimeStunOfSkillALL"] == null)
             {
-                RBM.TimeStunOfSkillALL = null;
+                dataPlayer.TimeStunOfSkillALL = null;
             }
             else
             {
-                RBM.TimeStunOfSkillALL = float.Parse(row["TimeStunOfSkillALL"].ToString());
+                dataPlayer.TimeStunOfSkillALL = float.Parse(row["TimeStunOfSkillALL"].ToString());
             }
             if (row["CoolDownSkillAll"] == null)
             {
-                RBM.CoolDownSkillAll = null;
+                dataPlayer.CoolDownSkillAll = null;
             }
             else
             {
-                RBM.CoolDownSkillAll = float.Parse(row["CoolDownSkillAll"].ToString());
+                dataPlayer.CoolDownSkillAll = float.Parse(row["CoolDownSkillAll"].ToString());
             }
             if (row["PriceGold"] == null)
             {
-                RBM.PriceGold = null;
+                dataPlayer.PriceGold = null;
             }
             else
             {
-                RBM.PriceGold = float.Parse(row["PriceGold"].ToString());
+                dataPlayer.PriceGold = float.Parse(row["PriceGold"].ToString());
             }
-            RBM.PriceGoldUpgradeOnLevel = float.Parse(row["PriceGoldUpgradeOnLevel"].ToString());
+            dataPlayer.PriceGoldUpgradeOnLevel = float.Parse(row["PriceGoldUpgradeOnLevel"].ToString());
             if (row["TypeHeroPrice"] == null)
             {
-                RBM.TypeHeroPrice = null;
+                dataPlayer.TypeHeroPrice = null;
             }
             else
             {
-                RBM.TypeHeroPrice = int.Parse(row["TypeHeroPrice"].ToString());
+                dataPlayer.TypeHeroPrice = int.Parse(row["TypeHeroPrice"].ToString());
             }
             if (row["Price"] == null)
             {
-                RBM.Price = null;
+                dataPlayer.Price = null;
             }
             else
             {
-                RBM.Price = float.Parse(row["Price"].ToString());
+                dataPlayer.Price = float.Parse(row["Price"].ToString());
             }
 
-            temp.Add(RBM);
+            temp.Add(dataPlayer);
         }
 
         return temp;
@@ -262,93 +262,93 @@ public class SaveGetJsonDataFromLocalStorege
         var obj = dict["GetAllCustomersResult"] as IList;
         foreach (IDictionary row in obj)
         {
-            RootMonster RBM = new RootMonster();
+            RootMonster dataMonster = new RootMonster();
             if (row["ID"] == null)
             {
-                RBM.ID = null;
+                dataMonster.ID = null;
             }
             else
             {
-                RBM.ID = int.Parse(row["ID"].ToString());
+                dataMonster.ID = int.Parse(row["ID"].ToString());
             }
             if (row["Name"] == null)
             {
-                RBM.Name = null;
+                dataMonster.Name = null;
             }
             else
             {
-                RBM.Name = row["Name"].ToString();
+                dataMonster.Name = row["Name"].ToString();
             }
-            RBM.Level = int.Parse(row["Level"].ToString());
-            RBM.HealthPoint = float.Parse(row["HealthPoint"].ToString());
-            RBM.AttackDame = float.Parse(row["AttackDame"].ToString());
+            dataMonster.Level = int.Parse(row["Level"].ToString());
+            dataMonster.HealthPoint = float.Parse(row["HealthPoint"].ToString());
+            dataMonster.AttackDame = float.Parse(row["AttackDame"].ToString());
             if (row["AttackSpeed"] == null)
             {
-                RBM.AttackSpeed = null;
+                dataMonster.AttackSpeed = null;
             }
             else
             {
-                RBM.AttackSpeed = float.Parse(row["AttackSpeed"].ToString());
+                dataMonster.AttackSpeed = float.Parse(row["AttackSpeed"].ToString());
             }
             if (row["MoveSpeed"] == null)
             {
-                RBM.MoveSpeed = null;
+                dataMonster.MoveSpeed = null;
             }
             else
             {
-                RBM.MoveSpeed = float.Parse(row["MoveSpeed"].ToString());
+                dataMonster.MoveSpeed = float.Parse(row["MoveSpeed"].ToString());
             }
             if (row["SpeedJump"] == null)
             {
-                RBM.SpeedJump = null;
+                dataMonster.SpeedJump = null;
             }
             else
             {
-                RBM.SpeedJump = float.Parse(row["SpeedJump"].ToString());
+                dataMonster.SpeedJump = float.Parse(row["SpeedJump"].ToString());
             }
             if (row["TimeSkipHealing"] == null)
             {
-                RBM.TimeSkipHealing = null;
+                dataMonster.TimeSkipHealing = null;
             }
             else
             {
-                RBM.TimeSkipHealing = float.Parse(row["TimeSkipHealing"].ToString());
+                dataMonster.TimeSkipHealing = float.Parse(row["TimeSkipHealing"].ToString());
             }
             if (row["PercentHealing"] == null)
             {
-                RBM.PercentHealing = null;
+                dataMonster.PercentHealing = null;
             }
             else
             {
-                RBM.PercentHealing = float.Parse(row["PercentHealing"].ToString());
+                dataMonster.PercentHealing = float.Parse(row["PercentHealing"].ToString());
             }
             if (row["TypeEnemy"] == null)
             {
-                RBM.TypeEnemy = null;
+                dataMonster.TypeEnemy = null;
             }
             else
             {
-                RBM.TypeEnemy = int.Parse(row["TypeEnemy"].ToString());
+                dataMonster.TypeEnemy = int.Parse(row["TypeEnemy"].ToString());
             }
-            RBM.CoinReward = float.Parse(row["CoinReward"].ToString());
+            dataMonster.CoinReward = float.Parse(row["CoinReward"].ToString());
             if (row["CountChild"] == null)
             {
-                RBM.CountChild = null;
+                dataMonster.CountChild = null;
             }
             else
             {
-                RBM.CountChild = int.Parse(row["CountChild"].ToString());
+                dataMonster.CountChild = int.Parse(row["CountChild"].ToString());
             }
             if (row["PercentHPJump"] == null)
             {
-                RBM.PercentHPJump = null;
+                dataMonster.PercentHPJump = null;
             }
             else
             {
-                RBM.PercentHPJump = float.Parse(row["PercentHPJump"].ToString());
+                dataMonster.PercentHPJump = float.Parse(row["PercentHPJump"].ToString());
             }
 
-            temp.Add(RBM);
+            temp.Add(dataMonster);
         }
 
         return temp;
